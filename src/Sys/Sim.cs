@@ -1,0 +1,100 @@
+namespace LordaVel.Sys
+{
+    using System;
+    using System.Runtime.InteropServices;
+    using System.Text;
+
+    /// <summary>
+    /// Reads the own number and the carrier name from the SIM through native cellcore.dll and
+    /// sms.dll calls. Each failure throws a plain Exception.
+    /// </summary>
+    public class Sim
+    {
+        private static long SERVICE_PROVIDER = 28486L;
+
+        [DllImport("cellcore.dll")]
+        private static extern IntPtr SimDeinitialize(IntPtr hSim);
+
+        [DllImport("cellcore.dll")]
+        private static extern IntPtr SimGetRecordInfo(IntPtr hSim, IntPtr dwAddress, ref SimRecord lpSimRecordInfo);
+
+        [DllImport("cellcore.dll")]
+        private static extern IntPtr SimInitialize(IntPtr dwFlags, IntPtr lpfnCallBack, IntPtr dwParam, out IntPtr lphSim);
+
+        [DllImport("cellcore.dll")]
+        private static extern IntPtr SimReadRecord(IntPtr hSim, IntPtr dwAddress, IntPtr dwRecordType, IntPtr dwIndex, byte[] lpData, IntPtr dwBufferSize, ref IntPtr lpdwBytesRead);
+        public static unsafe PhoneAddress GetPhoneNumber()
+        {
+            PhoneAddress address = new PhoneAddress();
+            // The buffer is pinned for the native call; the result holds an int address type
+            // followed by a null-terminated UTF-16 number.
+            fixed (byte* numRef = new byte[0x204])
+            {
+                if (SmsGetPhoneNumber((IntPtr) numRef) != IntPtr.Zero)
+                {
+                    throw new Exception("Could not get phone number from SIM");
+                }
+                byte* ptrRef = numRef;
+                address.AddressType = (AddressType) Marshal.ReadInt32((IntPtr) ptrRef);
+                ptrRef += Marshal.SizeOf(address.AddressType);
+                address.Address = Marshal.PtrToStringUni((IntPtr) ptrRef);
+            }
+            return address;
+        }
+        public static string GetServiceProvider()
+        {
+            IntPtr hSim;
+            IntPtr ptr2 = SimInitialize(IntPtr.Zero, IntPtr.Zero, IntPtr.Zero, out hSim);
+            if (ptr2 != IntPtr.Zero)
+            {
+                throw new Exception("Could not initialize SIM");
+            }
+            SimRecord lpSimRecordInfo = new SimRecord();
+            lpSimRecordInfo.cbSize = (IntPtr) Marshal.SizeOf(lpSimRecordInfo);
+            ptr2 = SimGetRecordInfo(hSim, (IntPtr) SERVICE_PROVIDER, ref lpSimRecordInfo);
+            if (ptr2 != IntPtr.Zero)
+            {
+                throw new Exception("Could not read the service provider information from the SIM");
+            }
+            // One extra byte beyond the reported record size.
+            byte[] lpData = new byte[((int) ((IntPtr) lpSimRecordInfo.dwSize)) + 1];
+            IntPtr zero = IntPtr.Zero;
+            ptr2 = SimReadRecord(hSim, (IntPtr) SERVICE_PROVIDER, lpSimRecordInfo.dwRecordType, IntPtr.Zero, lpData, (IntPtr) lpData.Length, ref zero);
+            if (ptr2 != IntPtr.Zero)
+            {
+                throw new Exception("Could not read the service provider from the SIM");
+            }
+            byte[] buffer2 = new byte[(int) ((IntPtr) zero)];
+            int index = 0;
+            // Copies only the bytes from 0x14 to 0x7C, so padding and control bytes are dropped.
+            // The tail of buffer2 stays zero, so the returned string can end with NUL characters.
+            for (int i = 0; i < ((int) ((IntPtr) zero)); i++)
+            {
+                if ((lpData[i] > 0x13) && (lpData[i] < 0x7d))
+                {
+                    buffer2[index] = lpData[i];
+                    index++;
+                }
+            }
+            // Runs only when every step succeeds; an exception thrown above leaves the SIM handle
+            // open.
+            SimDeinitialize(hSim);
+            return Encoding.ASCII.GetString(buffer2, 0, buffer2.Length);
+        }
+
+        [DllImport("sms.dll")]
+        private static extern IntPtr SmsGetPhoneNumber(IntPtr psmsaAddress);
+
+        /// <summary>
+        /// cbSize is set to this struct's marshalled size before the call.
+        /// </summary>
+        private struct SimRecord
+        {
+            public IntPtr cbSize;
+            public IntPtr dwParams;
+            public IntPtr dwRecordType;
+            public IntPtr dwItemCount;
+            public IntPtr dwSize;
+        }
+    }
+}
