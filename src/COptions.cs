@@ -111,7 +111,7 @@ namespace LordaVel
 
 		public void AppStartupPath()
 		{
-			AppPath = Path.GetDirectoryName(Assembly.GetExecutingAssembly().GetName().CodeBase);
+			AppPath = Path.GetDirectoryName(new Uri(Assembly.GetExecutingAssembly().GetName().CodeBase).LocalPath);
 		}
 
 		/// <summary>

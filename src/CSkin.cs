@@ -349,7 +349,7 @@ namespace LordaVel {
                 string FileName = MainForm.Options.AppPath + MainForm.Options.dirSkin + MainForm.Options.SkinPath
                     + @"\" + cntrl.Name;
                 if(System.IO.File.Exists(FileName)){
-                    Bitmap image = new Bitmap(FileName);
+                    Bitmap image = new Bitmap(Path.GetFullPath(FileName));
                     cntrl.Image = image;
                 }
                 else {
@@ -664,7 +664,7 @@ namespace LordaVel {
                                 string FileName2;                                
                                 FileName2 = MainForm.Options.AppPath + MainForm.Options.dirSkin + MainForm.Options.SkinPath + @"/pic_BG";
                                 if (System.IO.File.Exists(FileName2)) {
-                                    Bitmap image = new Bitmap(FileName2);
+                                    Bitmap image = new Bitmap(Path.GetFullPath(FileName2));
                                     Img_BG = image;
                                 } else {
                                     Img_BG = null;
@@ -672,7 +672,7 @@ namespace LordaVel {
 
                                 FileName2 = MainForm.Options.AppPath + MainForm.Options.dirSkin + MainForm.Options.SkinPath + @"/noimg";
                                 if (System.IO.File.Exists(FileName2)) {
-                                    Bitmap image = new Bitmap(FileName2);
+                                    Bitmap image = new Bitmap(Path.GetFullPath(FileName2));
                                     Img_NoImg = image;
                                 } else {
                                     Img_NoImg = null;
@@ -680,7 +680,7 @@ namespace LordaVel {
 
                                 FileName2 = MainForm.Options.AppPath + MainForm.Options.dirSkin + MainForm.Options.SkinPath + @"/Sounds_on";
                                 if (System.IO.File.Exists(FileName2)) {
-                                    Bitmap image = new Bitmap(FileName2);
+                                    Bitmap image = new Bitmap(Path.GetFullPath(FileName2));
                                     Img_Sounds_on = image;
                                 } else {
                                     Img_Sounds_on = null;
@@ -688,7 +688,7 @@ namespace LordaVel {
 
                                 FileName2 = MainForm.Options.AppPath + MainForm.Options.dirSkin + MainForm.Options.SkinPath + @"/Sounds_off";
                                 if (System.IO.File.Exists(FileName2)) {
-                                    Bitmap image = new Bitmap(FileName2);
+                                    Bitmap image = new Bitmap(Path.GetFullPath(FileName2));
                                     Img_Sounds_off = image;
                                 } else {
                                     Img_Sounds_off = null;
@@ -696,7 +696,7 @@ namespace LordaVel {
 
                                 FileName2 = MainForm.Options.AppPath + MainForm.Options.dirSkin + MainForm.Options.SkinPath + @"/Vibro_on";
                                 if (System.IO.File.Exists(FileName2)) {
-                                    Bitmap image = new Bitmap(FileName2);
+                                    Bitmap image = new Bitmap(Path.GetFullPath(FileName2));
                                     Img_Vibro_on = image;
                                 } else {
                                     Img_Vibro_on = null;
@@ -704,7 +704,7 @@ namespace LordaVel {
 
                                 FileName2 = MainForm.Options.AppPath + MainForm.Options.dirSkin + MainForm.Options.SkinPath + @"/Vibro_off";
                                 if (System.IO.File.Exists(FileName2)) {
-                                    Bitmap image = new Bitmap(FileName2);
+                                    Bitmap image = new Bitmap(Path.GetFullPath(FileName2));
                                     Img_Vibro_off = image;
                                 } else {
                                     Img_Vibro_off = null;
@@ -712,7 +712,7 @@ namespace LordaVel {
 
                                 FileName2 = MainForm.Options.AppPath + MainForm.Options.dirSkin + MainForm.Options.SkinPath + @"/Smiles_on";
                                 if (System.IO.File.Exists(FileName2)) {
-                                    Bitmap image = new Bitmap(FileName2);
+                                    Bitmap image = new Bitmap(Path.GetFullPath(FileName2));
                                     Img_Smiles_on = image;
                                 } else {
                                     Img_Smiles_on = null;
@@ -720,28 +720,28 @@ namespace LordaVel {
 
                                 FileName2 = MainForm.Options.AppPath + MainForm.Options.dirSkin + MainForm.Options.SkinPath + @"/Smiles_off";
                                 if (System.IO.File.Exists(FileName2)) {
-                                    Bitmap image = new Bitmap(FileName2);
+                                    Bitmap image = new Bitmap(Path.GetFullPath(FileName2));
                                     Img_Smiles_off = image;
                                 } else {
                                     Img_Smiles_off = null;
                                 }
                                 FileName2 = MainForm.Options.AppPath + MainForm.Options.dirSkin + MainForm.Options.SkinPath + @"/Contact_Info";
                                 if (System.IO.File.Exists(FileName2)) {
-                                    Bitmap image = new Bitmap(FileName2);
+                                    Bitmap image = new Bitmap(Path.GetFullPath(FileName2));
                                     Img_Contact_Info = image;
                                 } else {
                                     Img_Contact_Info = null;
                                 }
                                 FileName2 = MainForm.Options.AppPath + MainForm.Options.dirSkin + MainForm.Options.SkinPath + @"/Contact_Add";
                                 if (System.IO.File.Exists(FileName2)) {
-                                    Bitmap image = new Bitmap(FileName2);
+                                    Bitmap image = new Bitmap(Path.GetFullPath(FileName2));
                                     Img_Contact_Add = image;
                                 } else {
                                     Img_Contact_Add = null;
                                 }
                                 FileName2 = MainForm.Options.AppPath + MainForm.Options.dirSkin + MainForm.Options.SkinPath + @"/PanBG";
                                 if (System.IO.File.Exists(FileName2)) {
-                                    Bitmap image = new Bitmap(FileName2);
+                                    Bitmap image = new Bitmap(Path.GetFullPath(FileName2));
                                     Img_PanBG = image;
                                 } else {
                                     Img_PanBG = null;

@@ -182,7 +182,7 @@ namespace LordaVel
                     string fileName = MainForm.Options.AppPath + MainForm.Options.AvatarPath + "/" + Phone;
                     if (File.Exists(fileName))
                     {
-                        tmpBmp = new Bitmap(fileName);
+                        tmpBmp = new Bitmap(Path.GetFullPath(fileName));
                         this._Avatar = tmpBmp;
                     }
                     else
@@ -313,7 +313,7 @@ namespace LordaVel
             try
             {
                 string fileName = MainForm.Options.AppPath + MainForm.Options.AvatarPath + "/my_avatar";
-                tmpBmp = new Bitmap(fileName);
+                tmpBmp = new Bitmap(Path.GetFullPath(fileName));
                 this.MyAvatar = tmpBmp;
             }
             catch (Exception e)

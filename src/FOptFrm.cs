@@ -1593,7 +1593,7 @@ namespace LordaVel
                                 fl = MainForm.Options.AppPath + MainForm.Options.AvatarPath + "/default";
                         }
                         if (File.Exists(fl)) {
-                                tmpBmp = new Bitmap(fl);
+                                tmpBmp = new Bitmap(Path.GetFullPath(fl));
                                 pic_Avatar.SizeMode = PictureBoxSizeMode.StretchImage;
                                 pic_Avatar.Image = tmpBmp;
                                 pic_Avatar.Visible = true;
@@ -1797,7 +1797,7 @@ namespace LordaVel
                 private void mi_Av_Clear_Click(object sender, System.EventArgs e) {
                         try {
                             String fname = MainForm.Options.AppPath + MainForm.Options.AvatarPath + "/default";
-                            tmpBmp = new Bitmap(fname);
+                            tmpBmp = new Bitmap(Path.GetFullPath(fname));
                             pic_Avatar.SizeMode = PictureBoxSizeMode.StretchImage;
                             pic_Avatar.Image = tmpBmp;
                             pic_Avatar.Visible = true;
@@ -1816,7 +1816,7 @@ namespace LordaVel
                 if(fl != "") 
                 {
                     try {
-                        tmpBmp = new Bitmap(fl);
+                        tmpBmp = new Bitmap(Path.GetFullPath(fl));
                         pic_Avatar.SizeMode = PictureBoxSizeMode.StretchImage;
                         pic_Avatar.Image = tmpBmp ;
                         pic_Avatar.Visible = true;
@@ -1835,7 +1835,7 @@ namespace LordaVel
                 if(fl != "") 
 		{
                         try {
-                                tmpBmp = new Bitmap(fl);
+                                tmpBmp = new Bitmap(Path.GetFullPath(fl));
                                 pic_MyAvatar.SizeMode = PictureBoxSizeMode.StretchImage;
                                 pic_MyAvatar.Image = tmpBmp ;
                                 pic_MyAvatar.Visible = true;
@@ -1856,7 +1856,7 @@ namespace LordaVel
 
 		try
 		{
-			tmpBmp = new Bitmap(fname);
+			tmpBmp = new Bitmap(Path.GetFullPath(fname));
 			pic_MyAvatar.SizeMode = PictureBoxSizeMode.StretchImage;
 			pic_MyAvatar.Image = tmpBmp ;
 			pic_MyAvatar.Visible = true;

@@ -144,7 +144,7 @@ namespace LordaVel
                             // A bitmap that fails to load raises an exception that stops the whole
                             // loop, so records after it get no button, but the panel height is
                             // still set.
-                            _img = new Bitmap(fName);
+                            _img = new Bitmap(Path.GetFullPath(fName));
                             _PB.SizeMode = PictureBoxSizeMode.StretchImage;
                             Image Img = _img;
                             _PB.Visible = true;

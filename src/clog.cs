@@ -19,14 +19,27 @@ namespace LordaVel
         {
         }
         /// <summary>
-        /// The message is discarded.
+        /// While Enabled, appends one dated line to sms_gui.log in the application folder.
         /// </summary>
         public void Msg(string Msg)
         {
+            Write(Msg);
         }
         public void Error(string Msg)
         {
-        
+            Write("ERROR " + Msg);
+        }
+        private void Write(string Msg)
+        {
+            if (!Enabled)
+                return;
+            lock (this)
+            {
+                fs = new System.IO.FileStream(_MainForm.Options.AppPath + @"\sms_gui.log", System.IO.FileMode.Append, System.IO.FileAccess.Write);
+                wr = new System.IO.BinaryWriter(fs);
+                wr.Write(System.Text.Encoding.UTF8.GetBytes(System.DateTime.Now.ToString("dd.MM.yy HH:mm:ss ") + Msg + "\r\n"));
+                wr.Close();
+            }
         }
         public void ErrorMsg(string Msg)
         {

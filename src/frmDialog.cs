@@ -186,7 +186,7 @@ namespace LordaVel
                             {
                                 try
                                 {
-                                    Bitmap b = new Bitmap(f.FullName);
+                                    Bitmap b = new Bitmap(Path.GetFullPath(f.FullName));
                                     imgList_PREV.Images.Add(b);
                                     Item.ImageIndex = imgList_PREV.Images.Count - 1;
                                 }
@@ -294,7 +294,7 @@ namespace LordaVel
             {
                 try
                 {
-                    Bitmap b = new Bitmap(fi.FullName);
+                    Bitmap b = new Bitmap(Path.GetFullPath(fi.FullName));
                     PB.Image = b;
                     if (PB.Image == frmMain.Skin.Img_NoImg)
                     {

@@ -786,7 +786,7 @@ namespace LordaVel
         /// Returns the chat tab for the phone, or null. Pages without a chat in their Tag are
         /// skipped.
         /// </summary>
-        CChatItem FindOpenChat(string Phone)
+        public CChatItem FindOpenChat(string Phone)
         {
             try
             {

@@ -106,7 +106,7 @@ namespace LordaVel
 
 					if (File.Exists(common_pth + @"bg"))
 					{
-						Bitmap B2 = new Bitmap(common_pth + @"bg");
+						Bitmap B2 = new Bitmap(Path.GetFullPath(common_pth + @"bg"));
 						this.BG = B2;
 					}
 					for (int i = 0; i < Cnt; i++)
@@ -114,7 +114,7 @@ namespace LordaVel
 						string name2 = common_pth + @"" + i;
 						if (File.Exists(name2))
 						{
-							Bitmap B = new Bitmap(name2);
+							Bitmap B = new Bitmap(Path.GetFullPath(name2));
 							Image im = B;
 							Img.Add(im);
 						}

@@ -36,7 +36,7 @@ namespace LordaVel.Sys
                 }
                 byte* ptrRef = numRef;
                 address.AddressType = (AddressType) Marshal.ReadInt32((IntPtr) ptrRef);
-                ptrRef += Marshal.SizeOf(address.AddressType);
+                ptrRef += sizeof(AddressType);
                 address.Address = Marshal.PtrToStringUni((IntPtr) ptrRef);
             }
             return address;
