@@ -248,6 +248,9 @@ namespace LordaVel
             OptionsUpdated();
 
             LoadContactMsgList();
+            // Under Mono a window gets no Activated event without a window manager, so the tab
+            // logic of frmMain_Activated (flags received while the program was closed) runs here.
+            TabCntrl_SelectedIndexChanged(this, EventArgs.Empty);
             frmDonate.CheckRegistration(this);
             this.BringToFront();
             this.Visible = true;

@@ -13,7 +13,7 @@ namespace LordaVel.Tests
 {
     /// <summary>
     /// Starts the program as Program.Main does, in the tests' output folder, which holds the shipped
-    /// data; each start first puts that data back as shipped.
+    /// data; Reset puts that data back as shipped.
     /// </summary>
     public static class App
     {
@@ -28,7 +28,6 @@ namespace LordaVel.Tests
 
         public static frmMain Start()
         {
-            Reset();
             Environment.SetEnvironmentVariable("WM_MSG_PORT", (++port).ToString());
             frmSplash.isVisible = true;
             frmMain form = new frmMain();
@@ -103,6 +102,41 @@ namespace LordaVel.Tests
                 }
             }
             return res;
+        }
+
+        /// <summary>
+        /// Calls a handler of the program that is not public, as its control would.
+        /// </summary>
+        public static object Call(object target, string method, params object[] args)
+        {
+            return target.GetType().GetMethod(method, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance).Invoke(target, args);
+        }
+
+        public static T Field<T>(object target, string name)
+        {
+            return (T)target.GetType().GetField(name, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance).GetValue(target);
+        }
+
+        /// <summary>
+        /// Receives an SMS through the phone's service stand-in while the program runs.
+        /// </summary>
+        public static void Deliver(string from, string text)
+        {
+            System.Diagnostics.Process p = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("mono", "\"" + Path.Combine(Dir, "SmsService.exe") + "\" " + from + " \"" + text + "\"") { UseShellExecute = false });
+            p.WaitForExit();
+        }
+
+        /// <summary>
+        /// Lets the window handle what has arrived for it until the condition holds.
+        /// </summary>
+        public static void PumpUntil(Func<bool> done)
+        {
+            DateTime end = DateTime.Now.AddSeconds(10);
+            while (!done() && DateTime.Now < end)
+            {
+                Application.DoEvents();
+                Thread.Sleep(20);
+            }
         }
 
         public static void Close(frmMain form)

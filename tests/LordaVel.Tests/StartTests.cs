@@ -10,6 +10,7 @@ namespace LordaVel.Tests
         [Fact]
         public void StartLoadsOptionsSkinAndLanguage()
         {
+            App.Reset();
             frmMain form = App.Start();
             try
             {

@@ -1,0 +1,134 @@
+using System;
+using System.IO;
+using System.Linq;
+using LordaVel;
+using Xunit;
+
+namespace LordaVel.Tests
+{
+    public class IncomingTests
+    {
+        [Fact]
+        public void IncomingMessageMovesItsRowUpAndShowsInItsChat()
+        {
+            App.Reset();
+            App.WriteSms("79110000001", 0, 1, "hi");
+            App.WriteSms("79110000003", 0, 1, "hello");
+            File.SetLastWriteTime(Path.Combine(App.MsgDir, "79110000001.sms"), DateTime.Now.AddHours(-1));
+            frmMain form = App.Start();
+            try
+            {
+                form.Options.ShowIncomOnRecive = false;
+                CContactMsgListItem ivan = form.FindContactMsgList("79110000001");
+                form.pic_msgList_tmpl_Click(ivan.pa_Cont, null);
+                form.TabCntrl.SelectedIndex = 0;
+                string err = App.StdErr(() =>
+                {
+                    App.Deliver("+79110000001", "news");
+                    App.PumpUntil(() => ivan.New > 0);
+                });
+                Assert.Equal(1, ivan.New);
+                Assert.True(ivan.timer.Enabled);
+                Assert.True(ivan.pa_Cont.Top < form.FindContactMsgList("79110000003").pa_Cont.Top);
+                CChatItem chat = form.FindOpenChat("79110000001");
+                Assert.Equal(2, chat.Page.Controls.Count);
+                Assert.Equal("news", chat.MsgList.Msgs[0].Text);
+                Assert.Equal(0, new FileInfo(Path.Combine(App.MsgDir, "_buf_")).Length);
+                // The screen is woken and the default settings' sound is on.
+                Assert.Contains("POWER", err);
+                Assert.Contains("PLAY", err);
+            }
+            finally
+            {
+                App.Close(form);
+            }
+        }
+
+        [Fact]
+        public void MessageFromANewNumberGetsARowAndItsChatIsShown()
+        {
+            App.Reset();
+            App.WriteSms("79110000003", 0, 1, "hello");
+            App.WriteSms("79110000004", 0, 1, "x");
+            frmMain form = App.Start();
+            try
+            {
+                App.Deliver("+79110000002", "from Anna");
+                App.PumpUntil(() => form.FindContactMsgList("79110000002") != null && form.TabCntrl.TabPages.Count > 1);
+                Assert.Equal("Anna Smirnova", form.FindContactMsgList("79110000002").MsgList.From.Name);
+                // ShowIncomOnRecive is on as shipped.
+                Assert.Equal("Anna Smirnova", form.TabCntrl.SelectedTab.Text);
+            }
+            finally
+            {
+                App.Close(form);
+            }
+        }
+
+        [Fact]
+        public void HiddenConversationComesBackWithANewMessage()
+        {
+            App.Reset();
+            App.WriteSms("79110000001", 1, 1, "hidden");
+            App.WriteSms("79110000003", 0, 1, "hello");
+            App.WriteSms("79110000004", 0, 1, "x");
+            frmMain form = App.Start();
+            try
+            {
+                Assert.Null(form.FindContactMsgList("79110000001"));
+                App.Deliver("+79110000001", "back");
+                App.PumpUntil(() => form.FindContactMsgList("79110000001") != null);
+                Assert.Equal(0u, form.FindContactMsgList("79110000001").MsgList.FileFlag);
+            }
+            finally
+            {
+                App.Close(form);
+            }
+        }
+
+        [Fact]
+        public void AutoReplyContactGetsNoSignal()
+        {
+            App.Reset();
+            App.WriteSms("79110000003", 0, 1, "hello");
+            App.WriteSms("79110000004", 0, 1, "x");
+            frmMain form = App.Start();
+            try
+            {
+                CUsrConfigItem cfg = form.UsrCnfg.NewUsrConfig("79110000001");
+                cfg._AutoReply = true;
+                cfg.Save();
+                string err = App.StdErr(() =>
+                {
+                    App.Deliver("+79110000001", "away?");
+                    App.PumpUntil(() => form.FindContactMsgList("79110000001") != null);
+                });
+                Assert.DoesNotContain("PLAY", err);
+                Assert.DoesNotContain("POWER", err);
+            }
+            finally
+            {
+                App.Close(form);
+            }
+        }
+
+        [Fact]
+        public void MessagesReceivedWhileClosedShowAtStart()
+        {
+            App.Reset();
+            App.WriteSms("79110000003", 0, 1, "hello");
+            App.Deliver("+79110000001", "while you were away");
+            frmMain form = App.Start();
+            try
+            {
+                // ShowIncomOnRecive is on as shipped, so the message's chat is open.
+                Assert.Equal("while you were away", form.FindOpenChat("79110000001").MsgList.Msgs[0].Text);
+                Assert.Equal(0, new FileInfo(Path.Combine(App.MsgDir, "_buf_")).Length);
+            }
+            finally
+            {
+                App.Close(form);
+            }
+        }
+    }
+}
