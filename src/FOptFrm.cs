@@ -1685,7 +1685,7 @@ namespace LordaVel
 					// The file is stored before the box is ticked. Ticking it triggers
 					// UserCnfgChanged, which saves the profile a second time with sound enabled.
 					SetUserConfig((string)cb_UserCnfg.SelectedItem);
-					chb_sound.Checked=true; 
+					chb_sound.CheckState=CheckState.Checked; 
 				}
 			}
 			catch(Exception ex)

@@ -20,8 +20,8 @@ namespace LordaVel.Tests
         public static readonly string Dir = Path.GetDirectoryName(typeof(frmMain).Assembly.Location);
         public static readonly string MsgDir = Path.Combine(Dir, "Msg");
         public static readonly string Contacts = Path.Combine(Dir, "contacts.txt");
-        private static readonly byte[] Cfg = File.ReadAllBytes(Path.Combine(Dir, "sms_gui.cfg"));
-        private static readonly byte[] Lng = File.ReadAllBytes(Path.Combine(Dir, "lng", "english.lng"));
+        // The shipped data as it is in the source tree.
+        private static readonly string Shipped = Path.GetFullPath(Path.Combine(Dir, "..", "..", "..", "..", "..", "src", "data"));
         private static int port = 47900;
 
         public static int Port { get { return port; } }
@@ -56,8 +56,10 @@ namespace LordaVel.Tests
                     }
                 }
             }
-            File.WriteAllBytes(Path.Combine(Dir, "sms_gui.cfg"), Cfg);
-            File.WriteAllBytes(Path.Combine(Dir, "lng", "english.lng"), Lng);
+            foreach (string f in new[] { "sms_gui.cfg", "lng/english.lng", "UsrCnfg/default", "avatar/my_avatar" })
+            {
+                File.Copy(Path.Combine(Shipped, f), Path.Combine(Dir, f), true);
+            }
             File.Delete(Path.Combine(Dir, "sms_gui.log"));
             File.WriteAllText(Contacts, "FirstName=Ivan\tLastName=Petrov\tMobileTelephoneNumber=+7 911 000-00-01\tCategories=Friends\n"
                 + "FirstName=Anna\tLastName=Smirnova\tMobileTelephoneNumber=+79110000002\tHomeTelephoneNumber=+78120000002\tCategories=Work, Friends\n"
@@ -144,6 +146,9 @@ namespace LordaVel.Tests
             form.Close();
             form.Dispose();
             Application.DoEvents();
+            // What the closed window left is finalized now, not while the next test draws.
+            GC.Collect();
+            GC.WaitForPendingFinalizers();
         }
 
         [DllImport("libc")]

@@ -13,22 +13,14 @@ namespace LordaVel.Tests
             App.Reset();
             string avatar = Path.Combine(App.Dir, "avatar", "my_avatar");
             string log = Path.Combine(App.Dir, "sms_gui.log");
-            byte[] saved = File.ReadAllBytes(avatar);
             File.Delete(avatar);
-            try
-            {
-                frmMain form = App.Start();
-                App.Close(form);
-                Assert.Contains("ERROR CUsrConfigItem.LoadMyAvatar", File.ReadAllText(log));
+            frmMain form = App.Start();
+            App.Close(form);
+            Assert.Contains("ERROR CUsrConfigItem.LoadMyAvatar", File.ReadAllText(log));
 
-                File.Delete(log);
-                new CLog(form, false).Error("not written");
-                Assert.False(File.Exists(log));
-            }
-            finally
-            {
-                File.WriteAllBytes(avatar, saved);
-            }
+            File.Delete(log);
+            new CLog(form, false).Error("not written");
+            Assert.False(File.Exists(log));
         }
     }
 }

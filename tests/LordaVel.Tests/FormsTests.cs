@@ -1,0 +1,259 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using LordaVel;
+using Xunit;
+
+namespace LordaVel.Tests
+{
+    public class FormsTests
+    {
+        [Fact]
+        public void OptionsSaveWritesConfigAndServiceFileAndApplies()
+        {
+            App.Reset();
+            frmMain form = App.Start();
+            FOptFrm opt = new FOptFrm();
+            try
+            {
+                opt.MainForm = form;
+                opt.GetFormValues();
+                Assert.Equal("default", App.Field<ComboBox>(opt, "cb_Skin").Text);
+                Assert.Equal("english.lng", opt.cb_Lng.Text);
+                App.Field<ComboBox>(opt, "cb_LastMsgLength").SelectedItem = "10";
+                App.Field<TextBox>(opt, "txt_MyNick").Text = "Me";
+                App.Field<CheckBox>(opt, "chb_ShowMenu").Checked = false;
+                App.Field<ComboBox>(opt, "cbScrOrient").SelectedIndex = 2;
+                App.Call(opt, "menuItem1_Click", null, null);
+
+                Assert.Null(form.Menu);
+                Assert.Equal(ScreenOrientation.Angle90, Microsoft.WindowsCE.Forms.SystemSettings.ScreenOrientation);
+                COptions read = new COptions();
+                read.Load();
+                Assert.Equal(10, read.LastMsgLength);
+                Assert.Equal("Me", read.MyNick);
+                Assert.False(read.ShowMenu);
+                Assert.Equal(2, read.scrOrient);
+                using (BinaryReader r = new BinaryReader(File.OpenRead("/LordaVel")))
+                {
+                    r.ReadBytes(9);
+                    int len = r.ReadByte();
+                    Assert.Equal(App.Dir + "\\", System.Text.Encoding.Unicode.GetString(r.ReadBytes(len * 2 + 2)));
+                }
+
+                App.Field<TextBox>(opt, "txt_MyPhone").Text = "";
+                App.Call(opt, "btn_PhoneFromSim_Click", null, null);
+                Assert.Equal("+79110000000", App.Field<TextBox>(opt, "txt_MyPhone").Text);
+            }
+            finally
+            {
+                opt.Dispose();
+                App.Close(form);
+            }
+        }
+
+        [Fact]
+        public void QuickOptionsToggleAndOrientationsActAsRadioItems()
+        {
+            App.Reset();
+            frmMain form = App.Start();
+            try
+            {
+                MenuItem hideSend = App.Field<MenuItem>(form, "mi_hidesend");
+                bool before = hideSend.Checked;
+                App.Call(form, "mi_qOpt_Click", hideSend, EventArgs.Empty);
+                MenuItem right = App.Field<MenuItem>(form, "mi_orHorizontR");
+                App.Call(form, "mi_or_change", right, EventArgs.Empty);
+                Assert.True(right.Checked);
+                Assert.False(App.Field<MenuItem>(form, "mi_orVertical").Checked);
+                Assert.Equal(ScreenOrientation.Angle270, Microsoft.WindowsCE.Forms.SystemSettings.ScreenOrientation);
+
+                COptions read = new COptions();
+                read.Load();
+                Assert.Equal(!before, read.HideAfterSend);
+                Assert.Equal(1, read.scrOrient);
+            }
+            finally
+            {
+                App.Close(form);
+            }
+        }
+
+        [Fact]
+        public void ContactSettingsAreSavedAtOnceAndReadBack()
+        {
+            App.Reset();
+            App.WriteSms("79110000001", 0, 1, "hi");
+            App.WriteSms("79110000003", 0, 1, "hello");
+            frmMain form = App.Start();
+            FOptFrm opt = new FOptFrm();
+            try
+            {
+                form.UsrCnfg.NewUsrConfig("79110000001");
+                opt.MainForm = form;
+                opt.GetFormValues();
+                App.Call(opt, "ListUserConfig");
+                ComboBox users = App.Field<ComboBox>(opt, "cb_UserCnfg");
+                Assert.Equal(new[] { "79110000001", "default" }, users.Items.Cast<string>().OrderBy(s => s));
+                users.SelectedItem = "79110000001";
+                App.Field<TextBox>(opt, "txt_usrNick").Text = "Vanya";
+                // What the text box's LostFocus runs.
+                App.Call(opt, "UserCnfgChanged", null, null);
+                // As a tap does; under Mono setting Checked raises no CheckStateChanged.
+                App.Field<CheckBox>(opt, "chb_Ignore").CheckState = CheckState.Checked;
+                App.Field<CheckBox>(opt, "chb_translit_in").CheckState = CheckState.Checked;
+
+                CUsrConfigItem read = new CUsrConfigItem(form, "79110000001");
+                read.Load();
+                Assert.Equal("Vanya", read._NickName);
+                Assert.True(read._Ignore);
+                Assert.True(read._TranslitIn);
+
+                // The nickname is the row's name once the list is read again.
+                form.MsgLists.Clear();
+                Assert.Equal("Vanya", form.GetMsgList("79110000001").From.Name);
+
+                users.SelectedItem = "default";
+                Assert.False(App.Field<TextBox>(opt, "txt_usrNick").Enabled);
+            }
+            finally
+            {
+                opt.Dispose();
+                App.Close(form);
+            }
+        }
+
+        [Fact]
+        public void FileDialogListsFoldersAndFilesAndReturnsTheChosenOne()
+        {
+            App.Reset();
+            frmMain form = App.Start();
+            frmDialog dlg = new frmDialog(form.Lng);
+            try
+            {
+                dlg.PrepareDlg(true);
+                TreeView tv = App.Field<TreeView>(dlg, "TV");
+                Assert.Contains("tmp", tv.Nodes.Cast<TreeNode>().Select(n => n.Text));
+                string dir = Path.Combine(App.Dir, "avatar");
+                File.Copy(Path.Combine(dir, "default"), Path.Combine(App.Dir, "Temp", "face.png"), true);
+                File.WriteAllText(Path.Combine(App.Dir, "Temp", "notes.txt"), "x");
+                tv.SelectedNode = tv.Nodes.Cast<TreeNode>().First(n => n.Text == App.Dir.Split('/')[1]);
+                App.Call(dlg, "LoadListView", App.Dir + "/Temp/");
+                ListView lv = App.Field<ListView>(dlg, "LV");
+                Assert.Equal(new[] { "face.png" }, lv.Items.Cast<ListViewItem>().Select(i => i.Text));
+                App.Field<Label>(dlg, "la_Path").Text = App.Dir + "/Temp/face.png";
+                App.Call(dlg, "LV_SelectedIndexChanged", null, null);
+                Assert.NotNull(App.Field<PictureBox>(dlg, "PB").Image);
+                App.Call(dlg, "menuItem1_Click", null, null);
+                Assert.Equal(App.Dir + "/Temp/face.png", dlg.ReturnFile);
+                App.Call(dlg, "menuItem2_Click", null, null);
+                Assert.Equal("", dlg.ReturnFile);
+            }
+            finally
+            {
+                dlg.Dispose();
+                App.Close(form);
+            }
+        }
+
+        [Fact]
+        public void SmilesPanelInsertsCodesAndBubblesShowTheirImages()
+        {
+            App.Reset();
+            App.WriteSms("79110000001", 0, 1, "hi :) there");
+            App.WriteSms("79110000003", 0, 1, "hello");
+            frmMain form = App.Start();
+            try
+            {
+                Assert.Equal(4, form.SmileDi.SmilesBtn.Count);
+                form.Ev.Smiles(null, null);
+                Assert.True(form.pa_Smiles.Visible);
+                form.txtBox.Text = "ab";
+                form.txtBox.SelectionStart = 1;
+                App.Call(form.SmileDi, "Smile_Click", form.SmileDi.SmilesBtn[0], EventArgs.Empty);
+                Assert.Equal("a :) b", form.txtBox.Text);
+                Assert.False(form.pa_Smiles.Visible);
+
+                form.pic_msgList_tmpl_Click(form.FindContactMsgList("79110000001").pa_Cont, null);
+                CMsgChatItem bubble = (CMsgChatItem)form.TabCntrl.SelectedTab.Controls[0].Tag;
+                Assert.Single(bubble.SmilePo);
+                Assert.Same(form.SmileDi.GetImage(":)"), bubble.SmilePo[0].Image);
+            }
+            finally
+            {
+                App.Close(form);
+            }
+        }
+
+        [Fact]
+        public void TextBoxMenuAndMessageMenuWorkWithTheClipboard()
+        {
+            App.Reset();
+            frmMain form = App.Start();
+            try
+            {
+                form.txtBox.Text = "hello world";
+                form.txtBox.Select(0, 5);
+                form.Ev.ClpBrdCut(null, null);
+                Assert.Equal(" world", form.txtBox.Text);
+                form.txtBox.Select(6, 0);
+                form.Ev.ClpBrdPaste(null, null);
+                Assert.Equal(" worldhello", form.txtBox.Text);
+                form.Ev.TxtBoxClear(null, null);
+                Assert.Equal("", form.txtBox.Text);
+            }
+            finally
+            {
+                App.Close(form);
+            }
+        }
+
+        [Fact]
+        public void DraftIsKeptPerConversationAcrossTabs()
+        {
+            App.Reset();
+            App.WriteSms("79110000001", 0, 1, "hi");
+            App.WriteSms("79110000003", 0, 1, "hello");
+            frmMain form = App.Start();
+            try
+            {
+                form.pic_msgList_tmpl_Click(form.FindContactMsgList("79110000001").pa_Cont, null);
+                form.txtBox.Text = "unfinished";
+                form.TabCntrl.SelectedIndex = 0;
+                Assert.Equal("", form.txtBox.Text);
+                form.pic_msgList_tmpl_Click(form.FindContactMsgList("79110000003").pa_Cont, null);
+                Assert.Equal("", form.txtBox.Text);
+                form.TabCntrl.SelectedIndex = 1;
+                Assert.Equal("unfinished", form.txtBox.Text);
+            }
+            finally
+            {
+                App.Close(form);
+            }
+        }
+
+        [Fact]
+        public void FullScreenTextBoxTogglesAndHideMinimizes()
+        {
+            App.Reset();
+            frmMain form = App.Start();
+            try
+            {
+                form.Ev.TxtBoxFullScreen(null, null);
+                Assert.Equal(DockStyle.Fill, form.pa_Inpt.Dock);
+                Assert.False(form.TabCntrl.Visible);
+                form.Ev.TxtBoxFullScreen(null, null);
+                Assert.Equal(DockStyle.Bottom, form.pa_Inpt.Dock);
+                Assert.True(form.TabCntrl.Visible);
+                Assert.Contains("SHOWWINDOW 6", App.StdErr(() => App.Call(form, "mi_hide_Click", null, null)));
+                App.Call(form, "mi_exit_Click", null, null);
+                Assert.True(form.IsDisposed || !form.Visible);
+            }
+            finally
+            {
+                App.Close(form);
+            }
+        }
+    }
+}
