@@ -149,6 +149,8 @@ namespace LordaVel.Tests
             // What the closed window left is finalized now, not while the next test draws.
             GC.Collect();
             GC.WaitForPendingFinalizers();
+            // Saving the options writes the service file, which would point the SMS service here.
+            File.Delete("/LordaVel");
         }
 
         [DllImport("libc")]
