@@ -26,8 +26,19 @@ namespace LordaVel.Tests
 
         public static int Port { get { return port; } }
 
-        public static frmMain Start()
+        /// <summary>
+        /// Starts the program; without splash the options shown are the shipped ones with the
+        /// splash screen off, so its second window thread does not run beside the test.
+        /// </summary>
+        public static frmMain Start(bool withSplash = false)
         {
+            if (!withSplash)
+            {
+                COptions options = new COptions();
+                options.Load();
+                options.ShowSplashScreen = false;
+                options.Save();
+            }
             Environment.SetEnvironmentVariable("WM_MSG_PORT", (++port).ToString());
             frmSplash.isVisible = true;
             frmMain form = new frmMain();

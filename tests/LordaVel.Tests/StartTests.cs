@@ -11,7 +11,7 @@ namespace LordaVel.Tests
         public void StartLoadsOptionsSkinAndLanguage()
         {
             App.Reset();
-            frmMain form = App.Start();
+            frmMain form = App.Start(true);
             try
             {
                 Assert.Equal("english.lng", form.Options.Language);
