@@ -1783,7 +1783,7 @@ namespace LordaVel
                                     // The contact picture is saved as a PNG under the profile's
                                     // name, so GetUserConfig later finds it as a file and no
                                     // longer falls back to Outlook.
-                                    pic_Avatar.Image.Save(fname, System.Drawing.Imaging.ImageFormat.Png);
+                                    pic_Avatar.Image.Save(Path.GetFullPath(fname), System.Drawing.Imaging.ImageFormat.Png);
                                     img = true;
                                 }
                                 if (img == false) {
@@ -1805,7 +1805,7 @@ namespace LordaVel
                             // The default image is copied to the profile's own file instead of
                             // deleting that file. The profile then keeps showing the default even
                             // if an Outlook picture exists.
-                            tmpBmp.Save(fname, System.Drawing.Imaging.ImageFormat.Png);
+                            tmpBmp.Save(Path.GetFullPath(fname), System.Drawing.Imaging.ImageFormat.Png);
                         } catch(Exception ex) {
                             MainForm.log.Error("EFOP-014 : "+ex.Message);
                         }
@@ -1821,7 +1821,7 @@ namespace LordaVel
                         pic_Avatar.Image = tmpBmp ;
                         pic_Avatar.Visible = true;
                         String fname = MainForm.Options.AppPath + MainForm.Options.AvatarPath + "/" + cb_UserCnfg.Text;
-                        tmpBmp.Save(fname, System.Drawing.Imaging.ImageFormat.Png);
+                        tmpBmp.Save(Path.GetFullPath(fname), System.Drawing.Imaging.ImageFormat.Png);
                     }
                     catch(OutOfMemoryException Ex) {
                         MainForm.log.ErrorMsg("EFOP-015 :"+Ex.Message);
@@ -1842,7 +1842,7 @@ namespace LordaVel
                                 // The user's own picture is saved under the fixed name
                                 // "my_avatar", which LoadMyAvatar reads back.
                                 String fname = MainForm.Options.AppPath + MainForm.Options.AvatarPath + "/" + "my_avatar";
-                                tmpBmp.Save(fname, System.Drawing.Imaging.ImageFormat.Png);
+                                tmpBmp.Save(Path.GetFullPath(fname), System.Drawing.Imaging.ImageFormat.Png);
                         }
                         catch(OutOfMemoryException Ex) {
                                 MainForm.log.ErrorMsg("EFOP-016 :"+Ex.Message);

@@ -125,6 +125,14 @@ namespace LordaVel.Tests
             return target.GetType().GetMethod(method, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance).Invoke(target, args);
         }
 
+        /// <summary>
+        /// Makes the control the one a context menu was opened on, as a tap and hold does.
+        /// </summary>
+        public static void HoldOn(ContextMenu menu, Control source)
+        {
+            typeof(ContextMenu).GetField("src_control", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(menu, source);
+        }
+
         public static T Field<T>(object target, string name)
         {
             return (T)target.GetType().GetField(name, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance).GetValue(target);

@@ -206,6 +206,59 @@ namespace LordaVel.Tests
         }
 
         [Fact]
+        public void RowMenuOpensTheChatAndMarksItRead()
+        {
+            App.Reset();
+            App.WriteSms("79110000001", 0, 1, "hi");
+            App.WriteSms("79110000003", 0, 1, "hello");
+            frmMain form = App.Start();
+            try
+            {
+                CContactMsgListItem row = form.FindContactMsgList("79110000001");
+                row.New = 3;
+                App.HoldOn(form.cmenu_Contacts, row.pa_Cont);
+                App.Call(form, "mic_Read_Click", null, null);
+                Assert.Equal(0, row.New);
+                App.Call(form, "mic_Open_Click", null, null);
+                Assert.Equal("Ivan Petrov", form.TabCntrl.SelectedTab.Text);
+                Assert.Contains("CALL 79110000001", App.StdErr(() => App.Call(form, "mic_Call_Click", null, null)));
+            }
+            finally
+            {
+                App.Close(form);
+            }
+        }
+
+        [Fact]
+        public void MessageMenuQuotesCopiesAndCloseChatClosesTheTab()
+        {
+            App.Reset();
+            App.WriteSms("79110000001", 0, 1, "privet");
+            App.WriteSms("79110000003", 0, 1, "hello");
+            frmMain form = App.Start();
+            try
+            {
+                form.pic_msgList_tmpl_Click(form.FindContactMsgList("79110000001").pa_Cont, null);
+                App.HoldOn(form.cmenu_Chat, form.TabCntrl.SelectedTab.Controls[0]);
+                App.Call(form, "mic2_Quote_Click", null, null);
+                Assert.Equal(">Ivan Petrov: privet", form.txtBox.Text);
+                App.Call(form, "mic2_BufMsg_Click", null, null);
+                Assert.Equal("privet", Clipboard.GetDataObject().GetData(DataFormats.Text));
+                App.Call(form, "mic2_Translit_Click", null, null);
+                Assert.Equal("привет", ((CMsgChatItem)form.TabCntrl.SelectedTab.Controls[0].Tag).Msg.Text);
+
+                form.Ev.CloseChat(null, null);
+                Assert.Single(form.TabCntrl.TabPages);
+                Assert.False(form.CC.ChatExists("79110000001"));
+                Assert.Equal("", form.txtBox.Text);
+            }
+            finally
+            {
+                App.Close(form);
+            }
+        }
+
+        [Fact]
         public void CallDialsOnlyWhileTheRadioIsInService()
         {
             App.Reset();

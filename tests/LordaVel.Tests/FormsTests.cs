@@ -125,6 +125,41 @@ namespace LordaVel.Tests
         }
 
         [Fact]
+        public void AvatarComesFromTheContactPictureOrTheDefault()
+        {
+            App.Reset();
+            string avatars = Path.Combine(App.Dir, "avatar");
+            File.AppendAllText(App.Contacts, "FirstName=Pic\tMobileTelephoneNumber=79110000006\tPicture=" + Path.Combine(avatars, "my_avatar") + "\n");
+            App.WriteSms("79110000006", 0, 1, "hi");
+            App.WriteSms("79110000003", 0, 1, "hello");
+            frmMain form = App.Start();
+            FOptFrm opt = new FOptFrm();
+            try
+            {
+                form.UsrCnfg.NewUsrConfig("79110000006");
+                form.MsgLists.Clear();
+                form.GetMsgList("79110000006");
+                opt.MainForm = form;
+                opt.GetFormValues();
+                App.Call(opt, "ListUserConfig");
+                App.Field<ComboBox>(opt, "cb_UserCnfg").SelectedItem = "79110000006";
+                string own = Path.Combine(avatars, "79110000006");
+                App.Call(opt, "mi_Av_cont_Click", null, null);
+                Assert.True(File.Exists(own));
+                File.Delete(own);
+                App.Call(opt, "mi_Av_Clear_Click", null, null);
+                Assert.True(File.Exists(own));
+                Assert.NotNull(App.Field<PictureBox>(opt, "pic_Avatar").Image);
+            }
+            finally
+            {
+                File.Delete(Path.Combine(avatars, "79110000006"));
+                opt.Dispose();
+                App.Close(form);
+            }
+        }
+
+        [Fact]
         public void FileDialogListsFoldersAndFilesAndReturnsTheChosenOne()
         {
             App.Reset();
