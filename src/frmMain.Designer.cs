@@ -281,10 +281,12 @@ namespace LordaVel
             // mi_SilentMode
             // 
             this.mi_SilentMode.Text = "mi_SilentMode";
+            this.mi_SilentMode.Click += new System.EventHandler(this.mi_qOpt_Click);
             // 
             // mi_Vibro
             // 
             this.mi_Vibro.Text = "mi_Vibro";
+            this.mi_Vibro.Click += new System.EventHandler(this.mi_qOpt_Click);
             // 
             // mi_2
             // 

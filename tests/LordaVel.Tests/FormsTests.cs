@@ -62,9 +62,10 @@ namespace LordaVel.Tests
             {
                 MenuItem hideSend = App.Field<MenuItem>(form, "mi_hidesend");
                 bool before = hideSend.Checked;
-                App.Call(form, "mi_qOpt_Click", hideSend, EventArgs.Empty);
+                hideSend.PerformClick();
+                App.Field<MenuItem>(form, "mi_SilentMode").PerformClick();
                 MenuItem right = App.Field<MenuItem>(form, "mi_orHorizontR");
-                App.Call(form, "mi_or_change", right, EventArgs.Empty);
+                right.PerformClick();
                 Assert.True(right.Checked);
                 Assert.False(App.Field<MenuItem>(form, "mi_orVertical").Checked);
                 Assert.Equal(ScreenOrientation.Angle270, Microsoft.WindowsCE.Forms.SystemSettings.ScreenOrientation);
@@ -73,9 +74,11 @@ namespace LordaVel.Tests
                 read.Load();
                 Assert.Equal(!before, read.HideAfterSend);
                 Assert.Equal(1, read.scrOrient);
+                Assert.True(COptions.Signal_Mute);
             }
             finally
             {
+                COptions.Signal_Mute = false;
                 App.Close(form);
             }
         }
