@@ -44,6 +44,7 @@ namespace Microsoft.WindowsMobile.Forms
                 SelectedPropertyValue = numbers[list.SelectedIndex];
             else
                 result = DialogResult.Cancel;
+            Report.Line("CHOOSECONTACT " + (result == DialogResult.OK ? SelectedPropertyValue : "cancelled"));
             form.Dispose();
             return result;
         }
