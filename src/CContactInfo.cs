@@ -27,11 +27,11 @@ namespace LordaVel
             }
             foreach (Contact item in OutlookSes.Contacts.Items)
             {
-                foreach (string num in new string[] { item.MobileTelephoneNumber, item.Business2TelephoneNumber,
-                    item.BusinessFaxNumber, item.BusinessTelephoneNumber, item.CarTelephoneNumber, item.CompanyTelephoneNumber,
-                    item.Home2TelephoneNumber, item.HomeFaxNumber, item.HomeTelephoneNumber, item.RadioTelephoneNumber })
+                string[] nums = new string[10];
+                int count = frmMain.CountContactPhones(item, nums);
+                for (int i = 0; i < count; i++)
                 {
-                    if (CleanPhone(num) == digits)
+                    if (CleanPhone(nums[i]) == digits)
                     {
                         Cont = item;
                         IsNew = false;

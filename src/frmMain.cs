@@ -1011,7 +1011,7 @@ namespace LordaVel
         /// Fills str from index 0 with each non-empty number in a fixed order and returns how many
         /// were written. str must have room for all ten fields, and callers pass a new string[10].
         /// </summary>
-        private int CountContactPhones(Contact cn, String[] str)
+        public static int CountContactPhones(Contact cn, String[] str)
         {
             int Count = 0;
 
