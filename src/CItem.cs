@@ -99,10 +99,7 @@ namespace LordaVel
 			
 			pa_Cont.ContextMenu = ownForm.cmenu_Chat;
 
-			// Without ShowSmiles no Paint handler is attached, so the panel draws only its back
-			// colour.
-			if (ownForm.Options.ShowSmiles)
-				pa_Cont.Paint += new PaintEventHandler(Cont_Paint);
+			pa_Cont.Paint += new PaintEventHandler(Cont_Paint);
 			
 			pa_Cont.MouseDown += new MouseEventHandler(ownForm.pic_msgList_tmpl_MouseDown);
 			pa_Cont.MouseMove += new MouseEventHandler(ownForm.pic_msgList_tmpl_MouseMove);
@@ -559,9 +556,9 @@ namespace LordaVel
 		}
 
 		/// <summary>
-		/// Splits the text on single spaces into lines no wider than the label, and replaces each
-		/// smiley token with a blank placeholder whose position is kept in SmilePo. Two spaces in a
-		/// row give an empty word.
+		/// Splits the text on single spaces into lines no wider than the label, and, with ShowSmiles,
+		/// replaces each smiley token with a blank placeholder whose position is kept in SmilePo. Two
+		/// spaces in a row give an empty word.
 		/// </summary>
 		public void ParseText()
 		{
@@ -606,7 +603,7 @@ namespace LordaVel
 				// если смайл, то вычеслить его координаты и вставить смайл-заглушку
 				foreach (SmileRec sm in ownForm.SmileDi.D)
 				{
-					if (s0.Equals(sm.Smile))
+					if (ownForm.Options.ShowSmiles && s0.Equals(sm.Smile))
 					{
 						isSmile = true;
 						img = sm.Image;
@@ -638,10 +635,6 @@ namespace LordaVel
 				if (s.Width > t.Width && testStr != "")
 				{
 					Lines.Add(testStr);
-
-					// After a break the last fitted text is a single space until the next word
-					// fits.
-					testStr = new String(' ', 1);
 					
 					mLine++;
 
@@ -657,6 +650,8 @@ namespace LordaVel
 						mLineLen = t.Left+3;
 						sLine = invisibleChar + " ";
 					}
+					// The new line starts with the word or smiley that did not fit on the last one.
+					testStr = sLine;
 				}
 				// успешно - записать остаток
 				else
@@ -698,8 +693,9 @@ namespace LordaVel
 				{
 					aLabel = ownForm.la_chatMsg1;
 					// translit incoming
-					if (MsgList.UsrConfig._TranslitIn)
+					if (MsgList.UsrConfig._TranslitIn && !Msg.Translited)
 					{
+						Msg.Translited = true;
 						if (ownForm.Trans.isRU(Msg.Text))
 							Msg.Text = ownForm.Trans.RU_ENG(Msg.Text);
 						else

@@ -10,6 +10,8 @@ namespace LordaVel
         public int typ;
         public DateTime dt;
         public string Text;
+        // Set once the bubble has transliterated an incoming text, so it is converted only once.
+        public bool Translited;
 
         public CSimpleMsg(int _typ, DateTime _dt, string _Text)
         {

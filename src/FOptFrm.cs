@@ -1341,6 +1341,7 @@ namespace LordaVel
 			chb_ShowIncomOnRcv.Checked = MainForm.Options.ShowIncomOnRecive;
 			chb_VisibleIncom.Checked = MainForm.Options.VisibleIncomOnSend;
 			chb_ShowMenu.Checked = MainForm.Options.ShowMenu;
+			chb_ShowRcvBaloon.Checked = MainForm.Options.ShowRcvBaloon;
 			cbScrOrient.SelectedIndex = MainForm.Options.scrOrient; 
 
             int index;
@@ -1831,6 +1832,8 @@ namespace LordaVel
 
 	private void pictureBox1_Click(object sender, System.EventArgs e)
 	{
+                // Under Mono the tapped picture keeps the mouse capture while the dialog runs.
+                pic_MyAvatar.Capture = false;
                 String fl = frmMain.SelectFile(true, MainForm.Lng);
                 if(fl != "") 
 		{

@@ -271,7 +271,9 @@ namespace LordaVel
                 if (MF.TabCntrl.SelectedIndex < 1) return;
 
                 CChatItem ChatInfo = (CChatItem)MF.TabCntrl.TabPages[MF.TabCntrl.SelectedIndex].Tag;
-                CUsrConfigItem UsrCfg = MF.UsrCnfg.GetConfig(ChatInfo.MsgList.From.Phone);
+                CUsrConfigItem UsrCfg = MF.UsrCnfg.NewUsrConfig(ChatInfo.MsgList.From.Phone);
+                UsrCfg.MsgList = ChatInfo.MsgList;
+                ChatInfo.MsgList.UsrConfig = UsrCfg;
                 // The flag is flipped in the user's own config and saved at once, so it persists
                 // apart from the global mute.
                 UsrCfg._Sound_enabled = !UsrCfg._Sound_enabled;
@@ -314,7 +316,9 @@ namespace LordaVel
                 CChatItem ChatInfo = (CChatItem)MF.TabCntrl.TabPages[MF.TabCntrl.SelectedIndex].Tag;
 
                 //Если нет конфига для номера то создаем его (по умолчанию он будет общим)
-                MF.UsrCnfg.NewUsrConfig(ChatInfo.MsgList.From.Phone);
+                CUsrConfigItem UsrCfg = MF.UsrCnfg.NewUsrConfig(ChatInfo.MsgList.From.Phone);
+                UsrCfg.MsgList = ChatInfo.MsgList;
+                ChatInfo.MsgList.UsrConfig = UsrCfg;
                 MF.ShowUserConfig(ChatInfo.MsgList.From.Phone);
             }
             catch (Exception ex)
@@ -494,6 +498,9 @@ namespace LordaVel
             {
                 PictureBox pi = (PictureBox)sender;
                 CContactMsgListItem msg_info = (CContactMsgListItem)pi.Tag;
+                CUsrConfigItem UsrCfg = MF.UsrCnfg.NewUsrConfig(msg_info.Phone);
+                UsrCfg.MsgList = msg_info.MsgList;
+                msg_info.MsgList.UsrConfig = UsrCfg;
                 MF.ShowUserConfig(msg_info.Phone);
             }
             catch (Exception ex)
@@ -641,8 +648,10 @@ namespace LordaVel
                     MF.TabCntrl.Focus();
 
                     // Reapplies the layout for the soft input panel's current state after the
-                    // docking returns to normal.
+                    // docking returns to normal; under Mono the strip's own controls are then
+                    // placed again only on request.
                     MF.inputPanel1_EnabledChanged(sender, e);
+                    MF.pa_Inpt.PerformLayout();
                 }
             }
             catch (Exception ex)

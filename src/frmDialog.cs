@@ -60,6 +60,8 @@ namespace LordaVel
             // not reload nodes or the file list mid-build.
             isLoading = true;
             LoadTV();
+            // The list of the last folder goes with the old tree.
+            LV.Clear();
             isLoading = false;
         }
 

@@ -234,6 +234,7 @@ namespace LordaVel
             // mi_ShowNew
             // 
             this.mi_ShowNew.Text = "mi_ShowNew";
+            this.mi_ShowNew.Click += new System.EventHandler(this.mi_qOpt_Click);
             // 
             // mi_showincoming
             // 

@@ -304,6 +304,7 @@ namespace LordaVel
                 mi_Menu2.Text = Lng.D["Menu"].ToString();
                 mi_Cont2.Text = Lng.D["Contacts"].ToString(); ;
                 mi_broadcast2.Text = Lng.D["Broadcast"].ToString();
+                mi_newchat2.Text = Lng.D["New chat"].ToString();
                 mi_exit2.Text = Lng.D["Exit"].ToString();
                 mi_options2.Text = Lng.D["Options"].ToString();
                 mi_hide2.Text = Lng.D["Hide"].ToString();
@@ -534,7 +535,7 @@ namespace LordaVel
                 }
                 if (pa.Dock == DockStyle.Fill)
                 {
-                    pa.Height = this.Height;
+                    pa.Height = this.ClientSize.Height;
                 }
 
                 ResumeLayout();
@@ -664,6 +665,7 @@ namespace LordaVel
             Options.ShowInputPanel = mi_showInPan.Checked;
             Options.VisibleIncomOnSend = mi_showincoming.Checked;
             Options.ShowCap = mi_showCap.Checked;
+            Options.ShowMenu = mi_ShowMenu.Checked;
             Options.HideAfterSend = mi_hidesend.Checked;
             Options.ShowIncomOnRecive = mi_ShowNew.Checked;
             COptions.Signal_Mute = mi_SilentMode.Checked;
@@ -1448,7 +1450,7 @@ namespace LordaVel
                     tmpmsg.MsgList.DeleteMsg(tmpmsg.Msg); //delete from file
                     // When the last message is deleted, the open chat tab is closed and the
                     // contact's row is removed from the recent list.
-                    if (tmpmsg.MsgList.Msgs.Count == 0)
+                    if (tmpmsg.MsgList.FCount == 0)
                     {
                         CContactMsgListItem tmpctrl = FindContactMsgList(tmpmsg.MsgList.From.Phone);
                         CChatItem tmpchat = (CChatItem)TabCntrl.TabPages[TabCntrl.SelectedIndex].Tag;
@@ -2040,6 +2042,7 @@ namespace LordaVel
                 else
                 {
                     myCont.New = 0;
+                    myCont.pa_Cont.Invalidate();
                 }
 
             }
@@ -2185,7 +2188,7 @@ namespace LordaVel
             {
                 Panel p = (Panel)cmenu_Chat.SourceControl;
                 CMsgChatItem mymsgctrl = (CMsgChatItem)p.Tag;
-                Clipboard.SetDataObject(mymsgctrl.MsgList.From.Name);
+                Clipboard.SetDataObject(mymsgctrl.MsgList.From.Phone);
             }
             catch (Exception ex)
             {

@@ -160,6 +160,17 @@ namespace LordaVel.Tests
             }
         }
 
+        /// <summary>
+        /// Runs the action once the window that the next call opens is up, as a user's taps in it.
+        /// </summary>
+        public static void InModal(Action action)
+        {
+            System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
+            timer.Interval = 200;
+            timer.Tick += delegate { timer.Dispose(); action(); };
+            timer.Start();
+        }
+
         public static void Close(frmMain form)
         {
             form.Close();

@@ -155,6 +155,50 @@ namespace LordaVel.Tests
             }
         }
 
+        /// <summary>
+        /// Ticks "Translit outgoing" in the open settings dialog and saves, as the user does.
+        /// </summary>
+        private static void TickTranslitOutAndSave(frmMain form)
+        {
+            App.Field<CheckBox>(form.frmOpt, "chb_translit_out").CheckState = CheckState.Checked;
+            App.Call(form.frmOpt, "menuItem1_Click", null, null);
+        }
+
+        [Fact]
+        public void ContactSettingsFromTheChatOrTheRowApplyToTheConversationAlone()
+        {
+            App.Reset();
+            App.WriteSms("79110000001", 0, 1, "hi");
+            App.WriteSms("79110000003", 0, 1, "hello");
+            string defaults = Path.Combine(App.Dir, "UsrCnfg", "default");
+            byte[] shipped = File.ReadAllBytes(defaults);
+            frmMain form = App.Start();
+            try
+            {
+                form.pic_msgList_tmpl_Click(form.FindContactMsgList("79110000001").pa_Cont, null);
+                form.Ev.MuteUsr(form.pic_SigMute, null);
+                Assert.False(Chat(form).MsgList.UsrConfig._Sound_enabled);
+                Assert.True(form.UsrCnfg.Default._Sound_enabled);
+                App.InModal(() => TickTranslitOutAndSave(form));
+                form.Ev.UsrCnfg(null, null);
+                form.txtBox.Text = "привет Иван";
+                Assert.Contains("SMS +79110000001: privet Ivan", App.StdErr(() => form.menuItem1_Click(null, null)));
+
+                CContactMsgListItem oleg = form.FindContactMsgList("79110000003");
+                App.InModal(() => TickTranslitOutAndSave(form));
+                form.Ev.cont_Settings(oleg.pic_btn_settings, null);
+                form.pic_msgList_tmpl_Click(oleg.pa_Cont, null);
+                form.txtBox.Text = "привет Олег";
+                Assert.Contains("SMS +79110000003: privet Oleg", App.StdErr(() => form.menuItem1_Click(null, null)));
+                Assert.True(Chat(form).MsgList.UsrConfig._Sound_enabled);
+                Assert.Equal(shipped, File.ReadAllBytes(defaults));
+            }
+            finally
+            {
+                App.Close(form);
+            }
+        }
+
         [Fact]
         public void HideButtonHidesTheConversationAcrossARestart()
         {
@@ -216,9 +260,15 @@ namespace LordaVel.Tests
             {
                 CContactMsgListItem row = form.FindContactMsgList("79110000001");
                 row.New = 3;
+                Application.DoEvents();
+                bool painted = false;
+                row.pa_Cont.Paint += delegate { painted = true; };
                 App.HoldOn(form.cmenu_Contacts, row.pa_Cont);
                 App.Call(form, "mic_Read_Click", null, null);
+                Application.DoEvents();
                 Assert.Equal(0, row.New);
+                // The row is drawn again, without its unread count.
+                Assert.True(painted);
                 App.Call(form, "mic_Open_Click", null, null);
                 Assert.Equal("Ivan Petrov", form.TabCntrl.SelectedTab.Text);
                 Assert.Contains("CALL 79110000001", App.StdErr(() => App.Call(form, "mic_Call_Click", null, null)));
@@ -244,6 +294,8 @@ namespace LordaVel.Tests
                 Assert.Equal(">Ivan Petrov: privet", form.txtBox.Text);
                 App.Call(form, "mic2_BufMsg_Click", null, null);
                 Assert.Equal("privet", Clipboard.GetDataObject().GetData(DataFormats.Text));
+                App.Call(form, "mic2_BufPhone_Click", null, null);
+                Assert.Equal("79110000001", Clipboard.GetDataObject().GetData(DataFormats.Text));
                 App.Call(form, "mic2_Translit_Click", null, null);
                 Assert.Equal("привет", ((CMsgChatItem)form.TabCntrl.SelectedTab.Controls[0].Tag).Msg.Text);
 

@@ -1,4 +1,5 @@
 using System;
+using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -19,6 +20,7 @@ namespace LordaVel.Tests
             {
                 opt.MainForm = form;
                 opt.GetFormValues();
+                Assert.True(form.Options.ShowRcvBaloon);
                 Assert.Equal("default", App.Field<ComboBox>(opt, "cb_Skin").Text);
                 Assert.Equal("english.lng", opt.cb_Lng.Text);
                 App.Field<ComboBox>(opt, "cb_LastMsgLength").SelectedItem = "10";
@@ -35,6 +37,8 @@ namespace LordaVel.Tests
                 Assert.Equal("Me", read.MyNick);
                 Assert.False(read.ShowMenu);
                 Assert.Equal(2, read.scrOrient);
+                // An option the user did not touch keeps its value.
+                Assert.True(read.ShowRcvBaloon);
                 using (BinaryReader r = new BinaryReader(File.OpenRead("/LordaVel")))
                 {
                     r.ReadBytes(9);
@@ -64,6 +68,9 @@ namespace LordaVel.Tests
                 bool before = hideSend.Checked;
                 hideSend.PerformClick();
                 App.Field<MenuItem>(form, "mi_SilentMode").PerformClick();
+                App.Field<MenuItem>(form, "mi_ShowNew").PerformClick();
+                App.Field<MenuItem>(form, "mi_ShowMenu").PerformClick();
+                Assert.Null(form.Menu);
                 MenuItem right = App.Field<MenuItem>(form, "mi_orHorizontR");
                 right.PerformClick();
                 Assert.True(right.Checked);
@@ -75,6 +82,8 @@ namespace LordaVel.Tests
                 Assert.Equal(!before, read.HideAfterSend);
                 Assert.Equal(1, read.scrOrient);
                 Assert.True(COptions.Signal_Mute);
+                Assert.False(read.ShowIncomOnRecive);
+                Assert.False(read.ShowMenu);
             }
             finally
             {
@@ -187,10 +196,56 @@ namespace LordaVel.Tests
                 Assert.Equal(App.Dir + "/Temp/face.png", dlg.ReturnFile);
                 App.Call(dlg, "menuItem2_Click", null, null);
                 Assert.Equal("", dlg.ReturnFile);
+                // Opened again, the dialog lists no file of the old tree.
+                dlg.PrepareDlg(true);
+                Assert.Empty(lv.Items);
             }
             finally
             {
                 dlg.Dispose();
+                App.Close(form);
+            }
+        }
+
+        [Fact]
+        public void MyPictureIsChosenInTheFileDialogWhileTheTapHeldTheMouse()
+        {
+            App.Reset();
+            frmMain form = App.Start();
+            FOptFrm opt = new FOptFrm();
+            string face = Path.Combine(App.Dir, "Temp", "face.png");
+            try
+            {
+                using (Bitmap b = new Bitmap(8, 8))
+                {
+                    b.SetPixel(0, 0, Color.Red);
+                    b.Save(face, System.Drawing.Imaging.ImageFormat.Png);
+                }
+                opt.MainForm = form;
+                opt.GetFormValues();
+                opt.Show();
+                Application.DoEvents();
+                PictureBox pic = App.Field<PictureBox>(opt, "pic_MyAvatar");
+                pic.Capture = true;
+                bool captured = true;
+                App.InModal(() =>
+                {
+                    captured = pic.Capture;
+                    App.Field<Label>(frmMain.Dialog, "la_Path").Text = face;
+                    App.Call(frmMain.Dialog, "LV_SelectedIndexChanged", null, null);
+                    App.Call(frmMain.Dialog, "menuItem1_Click", null, null);
+                });
+                App.Call(opt, "pictureBox1_Click", null, null);
+                Assert.False(captured);
+                using (Bitmap mine = new Bitmap(Path.Combine(App.Dir, "avatar", "my_avatar")))
+                {
+                    Assert.Equal(Color.Red.ToArgb(), mine.GetPixel(0, 0).ToArgb());
+                }
+                Assert.Equal(Color.Red.ToArgb(), ((Bitmap)pic.Image).GetPixel(0, 0).ToArgb());
+            }
+            finally
+            {
+                opt.Dispose();
                 App.Close(form);
             }
         }
@@ -217,6 +272,36 @@ namespace LordaVel.Tests
                 CMsgChatItem bubble = (CMsgChatItem)form.TabCntrl.SelectedTab.Controls[0].Tag;
                 Assert.Single(bubble.SmilePo);
                 Assert.Same(form.SmileDi.GetImage(":)"), bubble.SmilePo[0].Image);
+            }
+            finally
+            {
+                App.Close(form);
+            }
+        }
+
+        [Fact]
+        public void BubbleDrawsEveryWordAndWithoutSmilesTheirCodes()
+        {
+            App.Reset();
+            App.WriteSms("79110000001", 0, 1, "first from Anna and the rest of a long line of words :)");
+            App.WriteSms("79110000003", 0, 1, "hello");
+            frmMain form = App.Start();
+            try
+            {
+                form.Options.ShowSmiles = false;
+                form.pic_msgList_tmpl_Click(form.FindContactMsgList("79110000001").pa_Cont, null);
+                CMsgChatItem bubble = (CMsgChatItem)form.TabCntrl.SelectedTab.Controls[0].Tag;
+                System.Collections.Generic.List<string> lines = App.Field<System.Collections.Generic.List<string>>(bubble, "Lines");
+                Assert.True(lines.Count > 2);
+                Assert.Equal(bubble.Msg.Text, string.Concat(lines).Trim());
+                Assert.Empty(bubble.SmilePo);
+                using (Bitmap shot = new Bitmap(bubble.pa_Cont.Width, bubble.pa_Cont.Height))
+                {
+                    bubble.pa_Cont.DrawToBitmap(shot, new Rectangle(0, 0, shot.Width, shot.Height));
+                    Rectangle text = form.la_chatMsg1.Bounds;
+                    int ink = form.la_chatMsg1.ForeColor.ToArgb();
+                    Assert.Contains(Enumerable.Range(text.Left, text.Width).SelectMany(x => Enumerable.Range(text.Top, text.Height).Select(y => shot.GetPixel(x, y).ToArgb())), c => c == ink);
+                }
             }
             finally
             {

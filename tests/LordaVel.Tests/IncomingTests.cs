@@ -53,11 +53,42 @@ namespace LordaVel.Tests
             frmMain form = App.Start();
             try
             {
+                // The window fills the 240x320 screen, as on the phone.
+                form.Bounds = System.Windows.Forms.Screen.PrimaryScreen.Bounds;
                 App.Deliver("+79110000002", "from Anna");
                 App.PumpUntil(() => form.FindContactMsgList("79110000002") != null && form.TabCntrl.TabPages.Count > 1);
                 Assert.Equal("Anna Smirnova", form.FindContactMsgList("79110000002").MsgList.From.Name);
                 // ShowIncomOnRecive is on as shipped.
                 Assert.Equal("Anna Smirnova", form.TabCntrl.SelectedTab.Text);
+                // The text box for the reply lies inside the window's client area.
+                Assert.True(form.ClientRectangle.Contains(form.RectangleToClient(form.txtBox.RectangleToScreen(form.txtBox.ClientRectangle))));
+            }
+            finally
+            {
+                App.Close(form);
+            }
+        }
+
+        [Fact]
+        public void TranslitIncomingConvertsEachMessageOnce()
+        {
+            App.Reset();
+            App.WriteSms("79110000001", 0, 1, "Privet, Ivan");
+            App.WriteSms("79110000003", 0, 1, "hello");
+            frmMain form = App.Start();
+            CUsrConfigItem cfg = form.UsrCnfg.NewUsrConfig("79110000001");
+            cfg._TranslitIn = true;
+            cfg.Save();
+            App.Close(form);
+            form = App.Start();
+            try
+            {
+                form.pic_msgList_tmpl_Click(form.FindContactMsgList("79110000001").pa_Cont, null);
+                CChatItem chat = form.FindOpenChat("79110000001");
+                Assert.Equal("Привет, Иван", chat.MsgList.Msgs[0].Text);
+                App.Deliver("+79110000001", "Kak dela");
+                App.PumpUntil(() => chat.Page.Controls.Count > 1);
+                Assert.Equal(new[] { "Как дела", "Привет, Иван" }, chat.MsgList.Msgs.Select(m => m.Text));
             }
             finally
             {

@@ -19,6 +19,7 @@ namespace LordaVel.Tests
             {
                 Assert.Equal("Exit", App.Field<MenuItem>(form, "mi_exit").Text);
                 Assert.Equal("New chat", App.Field<MenuItem>(form, "mi_send").Text);
+                Assert.Equal("New chat", App.Field<MenuItem>(form, "mi_newchat2").Text);
                 Assert.Equal("Close chat", App.Field<MenuItem>(form, "mic2_CloseChat").Text);
                 Assert.Equal("Recent Msg", form.tp_1.Text);
                 frmDialog dialog = new frmDialog(form.Lng);
