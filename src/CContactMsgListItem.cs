@@ -223,6 +223,8 @@ namespace LordaVel
                 contrast.Color = lbl.ForeColor;
                 e.Graphics.DrawString(MsgList.From.Phone, lbl.Font, contrast, lbl.Bounds);
             }
+            contrast.Dispose();
+            ia.Dispose();
         }
 
         /// <summary>
@@ -293,6 +295,7 @@ namespace LordaVel
                     pic_btn_contactinfo.Image = frmMain.Skin.Img_Contact_Info;
                 pic_btn_contactinfo.SizeMode = ownForm.pic_Info.SizeMode;
                 pic_btn_contactinfo.BackColor = ownForm.pic_Info.BackColor;
+                pic_btn_contactinfo.Visible = true;
                 pic_btn_contactinfo.Parent = pa_Cont;
             }
             else if (pic_btn_contactinfo.Image != null)
@@ -312,6 +315,7 @@ namespace LordaVel
                 pic_btn_delete.Image = ownForm.pic_Delete.Image;
                 pic_btn_delete.SizeMode = ownForm.pic_Delete.SizeMode;
                 pic_btn_delete.BackColor = ownForm.pic_Delete.BackColor;
+                pic_btn_delete.Visible = true;
                 pic_btn_delete.Parent = pa_Cont;
             }
             else if (pic_btn_delete.Image != null)
@@ -331,6 +335,7 @@ namespace LordaVel
                 pic_btn_phone.Image = ownForm.pic_phone.Image;
                 pic_btn_phone.SizeMode = ownForm.pic_phone.SizeMode;
                 pic_btn_phone.BackColor = ownForm.pic_phone.BackColor;
+                pic_btn_phone.Visible = true;
                 pic_btn_phone.Parent = pa_Cont;
             }
             else if (pic_btn_phone.Image != null)
@@ -350,6 +355,7 @@ namespace LordaVel
                 pic_btn_settings.Image = ownForm.pic_Settings.Image;
                 pic_btn_settings.SizeMode = ownForm.pic_Settings.SizeMode;
                 pic_btn_settings.BackColor = ownForm.pic_Settings.BackColor;
+                pic_btn_settings.Visible = true;
                 pic_btn_settings.Parent = pa_Cont;
             }
             else if (pic_btn_settings.Image != null)

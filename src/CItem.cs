@@ -91,8 +91,8 @@ namespace LordaVel
 			Msg = _Msg;
 			MsgList = _MsgList;
 			// Increased once per bubble and decreased in the finalizer, so the count only drops
-			// after garbage collection.
-			MsgList.Count_Cntrl++;
+			// after garbage collection; the finalizer thread changes it too, hence Interlocked.
+			System.Threading.Interlocked.Increment(ref MsgList.Count_Cntrl);
 		
 			pa_Cont = new myPanel();
 			pa_Cont.Tag = this;
@@ -130,7 +130,7 @@ namespace LordaVel
 		/// </summary>
 		~CMsgChatItem()
 		{
-			MsgList.Count_Cntrl--;
+			System.Threading.Interlocked.Decrement(ref MsgList.Count_Cntrl);
 			pic_btn_delete = null;
 			pa_Cont = null;
 		}
@@ -165,6 +165,7 @@ namespace LordaVel
 				pic_btn_delete.Image = ownForm.pic_chatDelMsg1.Image;
 				pic_btn_delete.BackColor = ownForm.pic_chatDelMsg1.BackColor;
 				pic_btn_delete.SizeMode = ownForm.pic_chatDelMsg1.SizeMode;
+				pic_btn_delete.Visible = true;
 
 				if ((pic_btn_delete.Anchor & StyleRight) == StyleRight)
 				{
@@ -261,6 +262,7 @@ namespace LordaVel
 				pic_btn_delete.Image = ownForm.pic_chatDelMsg2.Image;
 				pic_btn_delete.BackColor = ownForm.pic_chatDelMsg2.BackColor;
 				pic_btn_delete.SizeMode = ownForm.pic_chatDelMsg2.SizeMode;
+				pic_btn_delete.Visible = true;
 				pic_btn_delete.Parent = pa_Cont;
 
 				if ((pic_btn_delete.Anchor & StyleRight) == StyleRight)
@@ -552,6 +554,9 @@ namespace LordaVel
 				}
 			}
 			catch { }
+			brush1.Dispose();
+			imgAttr.Dispose();
+			ownForm.ResumeLayout(false);
 			#endregion
 		}
 

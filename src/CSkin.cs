@@ -137,11 +137,14 @@ namespace LordaVel {
 
             int l = r.ReadInt32();
             string Name;
+            UInt32 Code;
             for (int i = 0; i < l; ++i) {
+                // The code is read for every entry, so an unknown name does not shift the rest.
                 Name = r.ReadString();
+                Code = r.ReadUInt32();
                 foreach (KeyValuePair<Control, UInt32> p in BtnClick) {
                     if (p.Key.Name.Equals(Name)) {
-                        BtnClick[p.Key] = r.ReadUInt32();
+                        BtnClick[p.Key] = Code;
                         break;
                     }
                 }
@@ -392,6 +395,7 @@ namespace LordaVel {
                 float Size = r.ReadSingle();
                 FontStyle FntStl = (FontStyle)r.ReadInt32();
                 Font newFnt = new Font(FontFamilyName , Size , FntStl);
+                cntrl.Font = newFnt;
             }
             catch (Exception e) {
                 MainForm.log.Error("Skin.read_Label : " + e.Message);
@@ -620,7 +624,10 @@ namespace LordaVel {
 
                             Load_ContMsgList(fs, r);
 
-
+                            // The handlers of the codes attached now go before the file's codes
+                            // replace them.
+                            if (BtnClick.Count > 0)
+                                ClearEvents();
                             read_BtnClick(r);
 
                             // This must come after read_BtnClick, so the picture-box handlers are

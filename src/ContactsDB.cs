@@ -20,15 +20,15 @@ namespace LordaVel
         public string Phone;
         private string ConfigFile;
         public Image _Avatar;
-        public string _NickName;
+        public string _NickName = "";
         public bool _Sound_enabled;
-        public string _Sound_file;
+        public string _Sound_file = "";
         public bool _DeleteFromInbox;
         public bool _TranslitIn;
         public bool _TranslitOut;
         public bool _AutoReply;
 
-        public string _AutoReplyText;
+        public string _AutoReplyText = "";
         public bool _Ignore;
         
         protected bool Inbox_MarRead;

@@ -1274,6 +1274,7 @@ namespace LordaVel
 
 		MainForm.Options.HideAfterSend = chb_HideSend.Checked;
 		MainForm.Options.ShowInputPanel = chb_InPan.Checked;
+		MainForm.Options.HideOnClose = chb_Minimize.Checked;
 		MainForm.Options.ShowCap = chb_ShowCap.Checked;
 		MainForm.Options.VisibleIncomOnSend = chb_VisibleIncom.Checked;
 		MainForm.Options.ShowIncomOnRecive = chb_ShowIncomOnRcv.Checked;
@@ -1374,10 +1375,10 @@ namespace LordaVel
             for (int i=1; i <= MainForm.led.m_count; ++i) {
                 cb_VibroChanel.Items.Add(i);
             }
-            // A stored channel outside 1..m_count makes SelectedIndex throw. The catch below then
-            // stops the rest of the form from being filled, including skins, smileys and
-            // languages.
-            cb_VibroChanel.SelectedIndex = COptions.Signal_VibroChanel - 1;
+            // A stored channel outside 1..m_count selects nothing, so the rest of the form is still
+            // filled and Save keeps the stored channel.
+            if (COptions.Signal_VibroChanel <= cb_VibroChanel.Items.Count)
+                cb_VibroChanel.SelectedIndex = COptions.Signal_VibroChanel - 1;
             num_VibroRepeat.Value = (decimal) COptions.Signal_VibroRepeate;
             tb_VibroLength.Value = COptions.Signal_VibroLength;
             tb_VibroPause.Value = COptions.Signal_VibroPause;
@@ -1604,10 +1605,9 @@ namespace LordaVel
                         if (useOutlookImg && cfg.MsgList != null && cfg.MsgList.From.Cont != null && cfg.MsgList.From.Cont.Picture != null) {
                                 pic_Avatar.Image = cfg.MsgList.From.Cont.Picture;
                         }
-                        // The flag is cleared only on success. If loading throws, it stays set and
-                        // later edits to the profile are not saved until another load completes.
                         isUsrCnfgChanging=false;
         } catch(Exception ex){
+            isUsrCnfgChanging=false;
             MainForm.log.Error("EFOP-005"+ex.ToString());
         }
 

@@ -141,10 +141,18 @@ namespace LordaVel
                             _PB.Height = frmMain.Skin.SmileBtnHeight;
                             _PB.Parent = MainForm.pa_Smiles;
                             _PB.Tag = _SR;
-                            // A bitmap that fails to load raises an exception that stops the whole
-                            // loop, so records after it get no button, but the panel height is
-                            // still set.
-                            _img = new Bitmap(Path.GetFullPath(fName));
+                            // A picture that fails to load gets no button; the records after it
+                            // still get theirs.
+                            try
+                            {
+                                _img = new Bitmap(Path.GetFullPath(fName));
+                            }
+                            catch (System.Exception ex)
+                            {
+                                MainForm.log.Error("SmileDict.LoadSmiles : " + ex.Message);
+                                _PB.Dispose();
+                                continue;
+                            }
                             _PB.SizeMode = PictureBoxSizeMode.StretchImage;
                             Image Img = _img;
                             _PB.Visible = true;
@@ -195,6 +203,7 @@ namespace LordaVel
             // size.
             ameBG.SetColorKey(BackColor, BackColor);
             e.Graphics.DrawImage(_SR.Image, ameSrcBitBounds, 0, 0, _SR.Image.Width, _SR.Image.Height, ptPixel, ameBG);
+            ameBG.Dispose();
         }
 
         protected void Smile_Click(Object sender, EventArgs e)

@@ -138,6 +138,16 @@ namespace LordaVel
                         err_cnt = 0;
                         try
                         {
+                            // The counter rises only for numbers with no message file, so sends
+                            // routed through an existing conversation are not capped; the check
+                            // runs before the send, so at most 100 such messages go out.
+                            if (it >= 100)
+                            {
+                                MainForm.log.ErrorMsg(@"Can send only 100 sms");
+                                Cursor.Current = Cursors.Default;
+                                return;
+                            }
+
                             //Добавляем + перед цифрами
                             correcttedphone = "+" + correcttedphone;
 
@@ -148,18 +158,6 @@ namespace LordaVel
                             newSMS.Body = MsgBody;
                             newSMS.Send();
                             it++;
-
-                            // The counter rises only for numbers with no message file, so sends
-                            // routed through an existing conversation are not capped; the check
-                            // runs after the send, so the 101st message goes out before the method
-                            // returns.
-                            if (it > 100)
-                            {
-                                MainForm.log.ErrorMsg(@"Can send only 100 sms");
-                                // This early return also skips restoring the default cursor at the
-                                // end of the method, so the wait cursor stays on screen.
-                                return;
-                            }
 
                         }
                         catch (Exception ex)

@@ -182,9 +182,9 @@ namespace LordaVel
                                                       Math.Round((double)(f.Length / 1024)).ToString(), 
                                                       f.CreationTime.ToString() };
                             Item = new ListViewItem(SubItems);
-                            // The extension is matched as a substring of the image pattern list,
-                            // so only listed image types get a thumbnail.
-                            if ((f.Extension != "") && (ImgExt.IndexOf(f.Extension) >= 0))
+                            // The extension is matched, in lower case, as a substring of the image
+                            // pattern list, so only listed image types get a thumbnail.
+                            if ((f.Extension != "") && (ImgExt.IndexOf(f.Extension.ToLower()) >= 0))
                             {
                                 try
                                 {
@@ -292,8 +292,13 @@ namespace LordaVel
             // With no selection the label still holds the previous path, so that file is
             // re-examined.
             FileInfo fi = new FileInfo(la_Path.Text);
-            if ((fi.Extension != "") && (ImgExt.IndexOf(fi.Extension) >= 0))
+            if ((fi.Extension != "") && (ImgExt.IndexOf(fi.Extension.ToLower()) >= 0))
             {
+                // The previous preview is released with its file; the no-image picture is the skin's.
+                if ((PB.Image != null) && (PB.Image != frmMain.Skin.Img_NoImg))
+                {
+                    PB.Image.Dispose();
+                }
                 try
                 {
                     Bitmap b = new Bitmap(Path.GetFullPath(fi.FullName));
@@ -311,7 +316,7 @@ namespace LordaVel
                     la_Path.Text = @"\";
                 }
             }
-            else if ((fi.Extension != "") && (MusExt.IndexOf(fi.Extension) >= 0))
+            else if ((fi.Extension != "") && (MusExt.IndexOf(fi.Extension.ToLower()) >= 0))
             {
                 // Choosing another sound stops the one playing and re-arms Play; Stop turns on
                 // only after Play.

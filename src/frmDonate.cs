@@ -140,13 +140,13 @@ namespace LordaVel
 			decimal mw = (decimal)frmMain.ScreenWidth / (decimal)480;
 			decimal mh = (decimal)frmMain.ScreenHeight / (decimal)640;
 
-			//calculate control size
-			DonateRec.btn_H = (int)Math.Round((decimal)DonateRec.btn_H * mh);
-			DonateRec.btn_Hd = (int)Math.Round((decimal)DonateRec.btn_Hd * mh);
-			DonateRec.btn_left = (int)Math.Round((decimal)DonateRec.btn_left * mw);
-			DonateRec.btn_top = (int)Math.Round((decimal)DonateRec.btn_top * mh);
-			DonateRec.btn_W = (int)Math.Round((decimal)DonateRec.btn_W * mw);
-			DonateRec.btn_Wd = (int)Math.Round((decimal)DonateRec.btn_Wd * mw);
+			//calculate control size from the 480x640 layout each time the form is made
+			DonateRec.btn_H = (int)Math.Round((decimal)40 * mh);
+			DonateRec.btn_Hd = (int)Math.Round((decimal)10 * mh);
+			DonateRec.btn_left = (int)Math.Round((decimal)20 * mw);
+			DonateRec.btn_top = (int)Math.Round((decimal)10 * mh);
+			DonateRec.btn_W = (int)Math.Round((decimal)130 * mw);
+			DonateRec.btn_Wd = (int)Math.Round((decimal)20 * mw);
 			DR.Add(new DonateRec("", "", 0, 0, tp));
 			DR.Add(new DonateRec("4446", "ppskams", 30, 0, tp));
 			DR.Add(new DonateRec("4448", "ppskams", 50, 3, tp));

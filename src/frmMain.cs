@@ -485,9 +485,9 @@ namespace LordaVel
                 {
 
                     pa.Dock = DockStyle.Top;
-                    // When the soft keyboard is up, the main panel shrinks by the keyboard's
-                    // height so the input box stays visible.
-                    pa.Height = pa.Height - inputPanel1.Bounds.Height;
+                    // When the soft keyboard is up, the main panel is the client height less the
+                    // keyboard's height so the input box stays visible.
+                    pa.Height = this.ClientSize.Height - inputPanel1.Bounds.Height;
                     txtBox.Focus();
                 }
 
@@ -1247,7 +1247,7 @@ namespace LordaVel
 
                     foreach (Contact item in OutlookSes.Contacts.Items)
                     {
-                        if (item.Categories.IndexOf(catg) >= 0)
+                        if (Array.Exists(item.Categories.Split(','), delegate(string c) { return c.Trim() == catg; }))
                         {
                             PhonesA = new string[10];
                             i = CountContactPhones(item, PhonesA);
@@ -1446,7 +1446,7 @@ namespace LordaVel
                     // The message is removed from memory and its control count is decremented
                     // before the file is changed. This keeps the in-memory list and the control
                     // count consistent even if the file delete throws.
-                    tmpmsg.MsgList.Count_Cntrl--;
+                    Interlocked.Decrement(ref tmpmsg.MsgList.Count_Cntrl);
                     tmpmsg.MsgList.DeleteMsg(tmpmsg.Msg); //delete from file
                     // When the last message is deleted, the open chat tab is closed and the
                     // contact's row is removed from the recent list.

@@ -40,8 +40,8 @@ namespace LordaVel
 		public frmSplash(frmMain _MainForm)
 		{
 			MainForm = _MainForm;
-			LoadCnfg();
 			InitializeComponent();
+			LoadCnfg();
 
 			this.timer = new Timer();
 			this.timer.Interval = this.Interval;
@@ -98,7 +98,7 @@ namespace LordaVel
 						FontSize = 9; 
 					}
 
-					Font f = new Font(FontName, FontSize, style);
+					this.Font = new Font(FontName, FontSize, style);
 
 					this.Msg = br.ReadString();
 					
@@ -222,6 +222,8 @@ namespace LordaVel
 					e.Graphics.DrawString(this.Msg, this.Font, b,
 						this.rectText);
 				}
+				b.Dispose();
+				ia.Dispose();
 			}
 			catch (Exception)
 			{
@@ -232,11 +234,11 @@ namespace LordaVel
 
 		private void timer_Tick(object sender, EventArgs e)
 		{
-			if (!frmSplash.isVisible) { this.Close(); }
+			if (!frmSplash.isVisible) { this.timer.Enabled = false; this.Close(); }
 			if (Cnt > 0)
 			{
 				this.CurImg++;
-				if (this.CurImg >= Cnt)
+				if (this.CurImg >= Img.Count)
 				{
 					this.CurImg = 0;
 				}
@@ -257,6 +259,14 @@ namespace LordaVel
 				if (components != null)
 				{
 					components.Dispose();
+				}
+				if (BG != null)
+				{
+					BG.Dispose();
+				}
+				foreach (Image im in Img)
+				{
+					im.Dispose();
 				}
 			}
 			base.Dispose(disposing);

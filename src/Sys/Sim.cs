@@ -54,6 +54,7 @@ namespace LordaVel.Sys
             ptr2 = SimGetRecordInfo(hSim, (IntPtr) SERVICE_PROVIDER, ref lpSimRecordInfo);
             if (ptr2 != IntPtr.Zero)
             {
+                SimDeinitialize(hSim);
                 throw new Exception("Could not read the service provider information from the SIM");
             }
             // One extra byte beyond the reported record size.
@@ -62,12 +63,13 @@ namespace LordaVel.Sys
             ptr2 = SimReadRecord(hSim, (IntPtr) SERVICE_PROVIDER, lpSimRecordInfo.dwRecordType, IntPtr.Zero, lpData, (IntPtr) lpData.Length, ref zero);
             if (ptr2 != IntPtr.Zero)
             {
+                SimDeinitialize(hSim);
                 throw new Exception("Could not read the service provider from the SIM");
             }
             byte[] buffer2 = new byte[(int) ((IntPtr) zero)];
             int index = 0;
-            // Copies only the bytes from 0x14 to 0x7C, so padding and control bytes are dropped.
-            // The tail of buffer2 stays zero, so the returned string can end with NUL characters.
+            // Copies only the bytes from 0x14 to 0x7C, so padding and control bytes are dropped;
+            // the name is the first index bytes of buffer2.
             for (int i = 0; i < ((int) ((IntPtr) zero)); i++)
             {
                 if ((lpData[i] > 0x13) && (lpData[i] < 0x7d))
@@ -76,10 +78,8 @@ namespace LordaVel.Sys
                     index++;
                 }
             }
-            // Runs only when every step succeeds; an exception thrown above leaves the SIM handle
-            // open.
             SimDeinitialize(hSim);
-            return Encoding.ASCII.GetString(buffer2, 0, buffer2.Length);
+            return Encoding.ASCII.GetString(buffer2, 0, index);
         }
 
         [DllImport("sms.dll")]

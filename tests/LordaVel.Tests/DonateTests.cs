@@ -1,5 +1,7 @@
 using System;
+using System.Drawing;
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 using LordaVel;
 using Xunit;
@@ -69,8 +71,15 @@ namespace LordaVel.Tests
                 Assert.Equal(7, tabs.TabPages[0].Controls.Count);
                 Button no = (Button)tabs.TabPages[0].Controls[0];
                 Assert.Equal("Нет", no.Text);
+                Rectangle[] first = tabs.TabPages[0].Controls.Cast<Control>().Select(c => c.Bounds).ToArray();
                 no.PerformClick();
                 Assert.True(form.DonateForm.IsDisposed || !form.DonateForm.Visible);
+
+                // Opened again, the form lays its buttons out as the first time.
+                form.DonateForm = new frmDonate(form);
+                tabs = App.Field<TabControl>(form.DonateForm, "TabControl");
+                Assert.Equal(first, tabs.TabPages[0].Controls.Cast<Control>().Select(c => c.Bounds).ToArray());
+                form.DonateForm.Dispose();
             }
             finally
             {

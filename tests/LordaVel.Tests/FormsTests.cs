@@ -26,6 +26,7 @@ namespace LordaVel.Tests
                 App.Field<ComboBox>(opt, "cb_LastMsgLength").SelectedItem = "10";
                 App.Field<TextBox>(opt, "txt_MyNick").Text = "Me";
                 App.Field<CheckBox>(opt, "chb_ShowMenu").Checked = false;
+                App.Field<CheckBox>(opt, "chb_Minimize").Checked = true;
                 App.Field<ComboBox>(opt, "cbScrOrient").SelectedIndex = 2;
                 App.Call(opt, "menuItem1_Click", null, null);
 
@@ -36,6 +37,7 @@ namespace LordaVel.Tests
                 Assert.Equal(10, read.LastMsgLength);
                 Assert.Equal("Me", read.MyNick);
                 Assert.False(read.ShowMenu);
+                Assert.True(read.HideOnClose);
                 Assert.Equal(2, read.scrOrient);
                 // An option the user did not touch keeps its value.
                 Assert.True(read.ShowRcvBaloon);
@@ -49,10 +51,51 @@ namespace LordaVel.Tests
                 App.Field<TextBox>(opt, "txt_MyPhone").Text = "";
                 App.Call(opt, "btn_PhoneFromSim_Click", null, null);
                 Assert.Equal("+79110000000", App.Field<TextBox>(opt, "txt_MyPhone").Text);
+                Environment.SetEnvironmentVariable("WM_SIM_PROVIDER", "MTS");
+                Assert.Equal("MTS", LordaVel.Sys.Sim.GetServiceProvider());
             }
             finally
             {
+                Environment.SetEnvironmentVariable("WM_SIM_PROVIDER", null);
                 opt.Dispose();
+                App.Close(form);
+            }
+        }
+
+        [Fact]
+        public void SkinReadsBackItsFontsPastAButtonItDoesNotKnow()
+        {
+            App.Reset();
+            frmMain form = App.Start();
+            string skins = Path.Combine(App.Dir, "Skin", frmMain.ScreenHeight + "x" + frmMain.ScreenWidth);
+            string dir = Path.Combine(skins, "copy");
+            Directory.CreateDirectory(dir);
+            try
+            {
+                foreach (string f in Directory.GetFiles(Path.Combine(skins, "default")))
+                {
+                    File.Copy(f, Path.Combine(dir, Path.GetFileName(f)));
+                }
+                form.Options.SkinPath = "copy";
+                PictureBox old = new PictureBox();
+                old.Name = "pic_Old";
+                frmMain.Skin.BtnClick.Add(old, 99);
+                Font font = form.la_chatMsg1.Font;
+                form.la_chatMsg1.Font = new Font(font.FontFamily, 12, FontStyle.Bold);
+                frmMain.Skin.Save();
+                form.la_chatMsg1.Font = font;
+                int width = frmMain.Skin.SmileBtnWidth;
+
+                frmMain.Skin.Load();
+                Assert.True(form.la_chatMsg1.Font.Bold);
+                Assert.Equal(12, form.la_chatMsg1.Font.Size);
+                Assert.Equal(width, frmMain.Skin.SmileBtnWidth);
+            }
+            finally
+            {
+                form.Options.SkinPath = "default";
+                frmMain.Skin.Load();
+                Directory.Delete(dir, true);
                 App.Close(form);
             }
         }
@@ -299,8 +342,9 @@ namespace LordaVel.Tests
                 {
                     bubble.pa_Cont.DrawToBitmap(shot, new Rectangle(0, 0, shot.Width, shot.Height));
                     Rectangle text = form.la_chatMsg1.Bounds;
-                    int ink = form.la_chatMsg1.ForeColor.ToArgb();
-                    Assert.Contains(Enumerable.Range(text.Left, text.Width).SelectMany(x => Enumerable.Range(text.Top, text.Height).Select(y => shot.GetPixel(x, y).ToArgb())), c => c == ink);
+                    // The skin's small font is drawn smoothed: ink is a pixel near the label's colour.
+                    Color ink = form.la_chatMsg1.ForeColor;
+                    Assert.Contains(Enumerable.Range(text.Left, text.Width).SelectMany(x => Enumerable.Range(text.Top, text.Height).Select(y => shot.GetPixel(x, y))), c => Math.Abs(c.R - ink.R) + Math.Abs(c.G - ink.G) + Math.Abs(c.B - ink.B) < 96);
                 }
             }
             finally

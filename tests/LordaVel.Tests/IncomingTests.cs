@@ -62,6 +62,18 @@ namespace LordaVel.Tests
                 Assert.Equal("Anna Smirnova", form.TabCntrl.SelectedTab.Text);
                 // The text box for the reply lies inside the window's client area.
                 Assert.True(form.ClientRectangle.Contains(form.RectangleToClient(form.txtBox.RectangleToScreen(form.txtBox.ClientRectangle))));
+
+                // The soft keyboard takes its height off the panel once, however often the layout runs.
+                System.Windows.Forms.Panel pa = App.Field<System.Windows.Forms.Panel>(form, "pa");
+                Microsoft.WindowsCE.Forms.InputPanel keyboard = App.Field<Microsoft.WindowsCE.Forms.InputPanel>(form, "inputPanel1");
+                keyboard.Enabled = true;
+                form.inputPanel1_EnabledChanged(null, null);
+                Assert.Equal(form.ClientSize.Height - keyboard.Bounds.Height, pa.Height);
+                keyboard.Enabled = false;
+                // Once the bubbles are drawn, the window still lays out its panel when the screen turns.
+                System.Windows.Forms.Application.DoEvents();
+                form.Bounds = new System.Drawing.Rectangle(0, 0, 320, 240);
+                Assert.Equal(form.ClientSize, pa.Size);
             }
             finally
             {

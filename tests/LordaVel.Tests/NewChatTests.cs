@@ -67,16 +67,21 @@ namespace LordaVel.Tests
         public void CancelOrAGroupNodeOpensNoChat()
         {
             App.Reset();
+            File.AppendAllText(App.Contacts, "FirstName=Petr\tLastName=Ivanov\tMobileTelephoneNumber=+79110000004\tCategories=Friend\n");
             App.WriteSms("79110000001", 0, 1, "hi");
             App.WriteSms("79110000003", 0, 1, "hello");
             frmMain form = App.Start();
             try
             {
+                string[] friend = null;
                 NewChat(form, dlg =>
                 {
                     Assert.True(App.Field<TextBox>(dlg, "txt_Filter").Visible);
+                    friend = App.Field<TreeView>(dlg, "TV").Nodes.Cast<TreeNode>().Single(n => n.Text == "Friend").Nodes.Cast<TreeNode>().Select(n => n.Text).ToArray();
                     App.Call(dlg, "mi_Cancel_Click", null, null);
                 });
+                // A category is not found inside the name of another.
+                Assert.Equal(new[] { "Petr Ivanov(+79110000004)" }, friend);
                 NewChat(form, dlg =>
                 {
                     TreeView tv = App.Field<TreeView>(dlg, "TV");

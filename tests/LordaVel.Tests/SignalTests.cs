@@ -71,6 +71,16 @@ namespace LordaVel.Tests
                 Assert.Equal(4, COptions.Signal_VibroChanel);
                 Assert.Equal(5, COptions.Signal_VibroRepeate);
                 Assert.True(COptions.Signal_Vibro);
+
+                // A stored channel the phone does not have selects none, and the rest is still filled.
+                COptions.Signal_VibroChanel = 6;
+                using (FOptFrm again = new FOptFrm())
+                {
+                    again.MainForm = form;
+                    again.GetFormValues();
+                    Assert.Equal("", App.Field<ComboBox>(again, "cb_VibroChanel").Text);
+                    Assert.Equal("default", App.Field<ComboBox>(again, "cb_Skin").Text);
+                }
             }
             finally
             {
