@@ -144,8 +144,8 @@ namespace LordaVel
                             if (it >= 100)
                             {
                                 MainForm.log.ErrorMsg(@"Can send only 100 sms");
-                                Cursor.Current = Cursors.Default;
-                                return;
+                                // Leaves the loop for the cursor reset at the end of the method.
+                                break;
                             }
 
                             //Добавляем + перед цифрами
