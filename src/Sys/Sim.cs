@@ -28,58 +28,58 @@ namespace LordaVel.Sys
             PhoneAddress address = new PhoneAddress();
             // The buffer is pinned for the native call; the result holds an int address type
             // followed by a null-terminated UTF-16 number.
-            fixed (byte* numRef = new byte[0x204])
+            fixed (byte* buffer = new byte[0x204])
             {
-                if (SmsGetPhoneNumber((IntPtr) numRef) != IntPtr.Zero)
+                if (SmsGetPhoneNumber((IntPtr) buffer) != IntPtr.Zero)
                 {
                     throw new Exception("Could not get phone number from SIM");
                 }
-                byte* ptrRef = numRef;
-                address.AddressType = (AddressType) Marshal.ReadInt32((IntPtr) ptrRef);
-                ptrRef += sizeof(AddressType);
-                address.Address = Marshal.PtrToStringUni((IntPtr) ptrRef);
+                byte* ptr = buffer;
+                address.AddressType = (AddressType) Marshal.ReadInt32((IntPtr) ptr);
+                ptr += sizeof(AddressType);
+                address.Address = Marshal.PtrToStringUni((IntPtr) ptr);
             }
             return address;
         }
         public static string GetServiceProvider()
         {
             IntPtr hSim;
-            IntPtr ptr2 = SimInitialize(IntPtr.Zero, IntPtr.Zero, IntPtr.Zero, out hSim);
-            if (ptr2 != IntPtr.Zero)
+            IntPtr result = SimInitialize(IntPtr.Zero, IntPtr.Zero, IntPtr.Zero, out hSim);
+            if (result != IntPtr.Zero)
             {
                 throw new Exception("Could not initialize SIM");
             }
             SimRecord lpSimRecordInfo = new SimRecord();
             lpSimRecordInfo.cbSize = (IntPtr) Marshal.SizeOf(lpSimRecordInfo);
-            ptr2 = SimGetRecordInfo(hSim, (IntPtr) SERVICE_PROVIDER, ref lpSimRecordInfo);
-            if (ptr2 != IntPtr.Zero)
+            result = SimGetRecordInfo(hSim, (IntPtr) SERVICE_PROVIDER, ref lpSimRecordInfo);
+            if (result != IntPtr.Zero)
             {
                 SimDeinitialize(hSim);
                 throw new Exception("Could not read the service provider information from the SIM");
             }
             // One extra byte beyond the reported record size.
-            byte[] lpData = new byte[((int) ((IntPtr) lpSimRecordInfo.dwSize)) + 1];
-            IntPtr zero = IntPtr.Zero;
-            ptr2 = SimReadRecord(hSim, (IntPtr) SERVICE_PROVIDER, lpSimRecordInfo.dwRecordType, IntPtr.Zero, lpData, (IntPtr) lpData.Length, ref zero);
-            if (ptr2 != IntPtr.Zero)
+            byte[] lpData = new byte[(int) lpSimRecordInfo.dwSize + 1];
+            IntPtr bytesRead = IntPtr.Zero;
+            result = SimReadRecord(hSim, (IntPtr) SERVICE_PROVIDER, lpSimRecordInfo.dwRecordType, IntPtr.Zero, lpData, (IntPtr) lpData.Length, ref bytesRead);
+            if (result != IntPtr.Zero)
             {
                 SimDeinitialize(hSim);
                 throw new Exception("Could not read the service provider from the SIM");
             }
-            byte[] buffer2 = new byte[(int) ((IntPtr) zero)];
+            byte[] name = new byte[(int) bytesRead];
             int index = 0;
             // Copies only the bytes from 0x14 to 0x7C, so padding and control bytes are dropped;
-            // the name is the first index bytes of buffer2.
-            for (int i = 0; i < ((int) ((IntPtr) zero)); i++)
+            // the name is its first index bytes.
+            for (int i = 0; i < (int) bytesRead; i++)
             {
                 if ((lpData[i] > 0x13) && (lpData[i] < 0x7d))
                 {
-                    buffer2[index] = lpData[i];
+                    name[index] = lpData[i];
                     index++;
                 }
             }
             SimDeinitialize(hSim);
-            return Encoding.ASCII.GetString(buffer2, 0, index);
+            return Encoding.ASCII.GetString(name, 0, index);
         }
 
         [DllImport("sms.dll")]
