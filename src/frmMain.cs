@@ -1673,16 +1673,16 @@ namespace LordaVel
             try
             {
 
-                string CntxtMenuLofFileName = Options.MsgPath + Options.MsgIncFlagsFile;
-                FileInfo myFi = new FileInfo(CntxtMenuLofFileName);
+                string FlagsFileName = Options.MsgPath + Options.MsgIncFlagsFile;
+                FileInfo myFi = new FileInfo(FlagsFileName);
 
                 // A missing file and an empty file both leave IncomMsgFlags as it is.
-                if (File.Exists(CntxtMenuLofFileName) == true && myFi.Length > 0)
+                if (File.Exists(FlagsFileName) == true && myFi.Length > 0)
                 {
                     // The file is opened read-write with FileShare.None so it can be emptied after
                     // reading and nothing else can append to it between the read and the truncate.
                     // Records added between two runs are collected by the next call.
-                    FileStream fileStr = new FileStream(CntxtMenuLofFileName, FileMode.Open, FileAccess.ReadWrite, FileShare.None);
+                    FileStream fileStr = new FileStream(FlagsFileName, FileMode.Open, FileAccess.ReadWrite, FileShare.None);
                     BinaryReader binReader = new BinaryReader(fileStr);
                     // The file starts with two 32-bit values that are read and skipped. Each
                     // record after that is an Int32 flag, an Int32 character count and that many
@@ -1702,9 +1702,9 @@ namespace LordaVel
                             tmpManFlag = new PhoneFlags();
                             tmpManFlag.Flag = binReader.ReadInt32();
                             Count = binReader.ReadInt32();
-                            // The name is stored as UTF-16, so there are two bytes per character.
+                            // The number is stored as UTF-16, so there are two bytes per character.
                             // For example, a count of 5 reads 10 bytes.
-                            tmpChar = binReader.ReadBytes((int)(Count * 2));
+                            tmpChar = binReader.ReadBytes(Count * 2);
                             tmpManFlag.Phone = ue.GetString(tmpChar, 0, Count * 2);
                             IncomMsgFlags.Add(tmpManFlag);
                         }
