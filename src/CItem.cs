@@ -592,7 +592,7 @@ namespace LordaVel
 			FontHeight = (int)s.Height;
 			// The placeholder is enough spaces to cover a square as wide as the font is high; for
 			// a space 4 wide and 13 high that gives ceil(3.25) = 4 spaces.
-			int j = (int) Math.Ceiling((double)(s.Height/s.Width));
+			int j = (int) Math.Ceiling(s.Height/s.Width);
 			for ( int i = 0; i < j; i++)
 				invisibleChar += " ";
 
@@ -615,7 +615,7 @@ namespace LordaVel
 						s = ownForm.gr.MeasureString(sLine, t.Font);
 						// The smiley's x is the width of the text before it on the line, folded
 						// into the label width by modulo and moved by the label's left edge.
-						mLineLen = (int)(Math.Floor((double)(s.Width % (t.Width))) + t.Left);
+						mLineLen = (int)(Math.Floor(s.Width % t.Width) + t.Left);
 					}
 				}
 
@@ -714,7 +714,7 @@ namespace LordaVel
 				s = ownForm.gr.MeasureString(Msg.Text, aLabel.Font);
 				// This is the number of lines the text would take unwrapped in the label width;
 				// for a width of 250 in a 100-wide label it gives 3.
-				MsgLineCnt = (int)Math.Ceiling((double)(s.Width/aLabel.Width));
+				MsgLineCnt = (int)Math.Ceiling(s.Width/aLabel.Width);
 				MsgLineHeight = (int)s.Height;
 
 				// set panel height

@@ -1363,12 +1363,12 @@ namespace LordaVel
 
             chb_showSmiles.Checked = MainForm.Options.ShowSmiles;
 			chb_showSplash.Checked = MainForm.Options.ShowSplashScreen;
-            num_Resend.Value = (decimal) MainForm.Options.ResendCnt;
+            num_Resend.Value = MainForm.Options.ResendCnt;
             chb_SelContFilt.Checked = MainForm.Options.SelContFilt;
 
             chb_SilentMode.Checked = COptions.Signal_Mute;
             chb_Vibro.Checked = COptions.Signal_Vibro;
-            tb_Volume.Value = (int) COptions.Signal_Volume;
+            tb_Volume.Value = COptions.Signal_Volume;
             cb_VibroChanel.Items.Clear();
             // The channel combo is filled with 1..m_count, so index = channel - 1. For example,
             // channel 2 selects index 1.
@@ -1379,7 +1379,7 @@ namespace LordaVel
             // filled and Save keeps the stored channel.
             if (COptions.Signal_VibroChanel <= cb_VibroChanel.Items.Count)
                 cb_VibroChanel.SelectedIndex = COptions.Signal_VibroChanel - 1;
-            num_VibroRepeat.Value = (decimal) COptions.Signal_VibroRepeate;
+            num_VibroRepeat.Value = COptions.Signal_VibroRepeate;
             tb_VibroLength.Value = COptions.Signal_VibroLength;
             tb_VibroPause.Value = COptions.Signal_VibroPause;
             la_SoundFile_def.Text = MainForm.UsrCnfg.Default._Sound_file;

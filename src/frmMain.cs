@@ -644,7 +644,7 @@ namespace LordaVel
             mi_orVertical.Checked = false;
 
             // The trackbar runs from 0 to 255, so the byte volume always fits.
-            tb_Volume.Value = (int)COptions.Signal_Volume;
+            tb_Volume.Value = COptions.Signal_Volume;
 
             switch (Options.scrOrient)
             {
