@@ -115,7 +115,6 @@ namespace LordaVel
                 MainForm.log.Msg("Send broadcast sms");
 
                 CMsgList msg;
-                SmsMessage sms;
                 string correcttedphone;
                 int err_cnt;
                 foreach (String contact in this.Contacts)
@@ -165,10 +164,6 @@ namespace LordaVel
                             err_cnt++;
                             MainForm.log.Error("Can not send to:" + correcttedphone);
                             MainForm.log.Error(ex.Message);
-                        }
-                        finally
-                        {
-                            sms = null;
                         }
 
                         if (err_cnt > 0)

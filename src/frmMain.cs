@@ -1072,7 +1072,6 @@ namespace LordaVel
             List<string> Categ = new List<string>();
 
             String[] PhonesA;
-            String cn_str;
 
             string tmpstr = "";
             bool Added = false;
@@ -1120,9 +1119,7 @@ namespace LordaVel
                     {
                         tmpc_node1.Text = item.From.Name;
                     }
-                    cn_str = new string(' ', 1);
-                    cn_str = item.From.Phone;
-                    tmpc_node1.Tag = cn_str;
+                    tmpc_node1.Tag = item.From.Phone;
                     tmpcat_node.Nodes.Add(tmpc_node1);
                 }
 
@@ -1161,9 +1158,7 @@ namespace LordaVel
                                 {
                                     tmpcat_node.Nodes.Add(tmpc_node1);
                                 }
-                                cn_str = new string(' ', 1);
-                                cn_str = PhonesA[0];
-                                tmpc_node1.Tag = cn_str;
+                                tmpc_node1.Tag = PhonesA[0];
                             }
                             else
                             {
@@ -1195,9 +1190,7 @@ namespace LordaVel
                                                 continue;
                                             }
                                         }
-                                        cn_str = new string(' ', 1);
-                                        cn_str = cn;
-                                        tmpcat1_node.Tag = cn_str;
+                                        tmpcat1_node.Tag = cn;
                                         tmpc_node1.Nodes.Add(tmpcat1_node);
                                     }
                                 }
@@ -1258,9 +1251,7 @@ namespace LordaVel
                                 if (i == 1)
                                 {
                                     tmpc_node1.Text = item.FirstName + " " + item.LastName + "(" + PhonesA[0] + ")";
-                                    cn_str = new string(' ', 1);
-                                    cn_str = PhonesA[0];
-                                    tmpc_node1.Tag = cn_str;
+                                    tmpc_node1.Tag = PhonesA[0];
                                     if (Filter == "")
                                     {
                                         tmpcat_node.Nodes.Add(tmpc_node1);
@@ -1300,9 +1291,7 @@ namespace LordaVel
                                                     continue;
                                                 }
                                             }
-                                            cn_str = new string(' ', 1);
-                                            cn_str = cn;
-                                            tmpcat1_node.Tag = cn_str;
+                                            tmpcat1_node.Tag = cn;
                                             tmpc_node1.Nodes.Add(tmpcat1_node);
                                         }
                                     }
