@@ -955,7 +955,7 @@ namespace LordaVel
                         this.cb_UserCnfg.Name = "cb_UserCnfg";
                         this.cb_UserCnfg.Size = new System.Drawing.Size(174, 22);
                         this.cb_UserCnfg.TabIndex = 2;
-                        this.cb_UserCnfg.SelectedIndexChanged += new System.EventHandler(this.lb_UserCnfg_SelectedIndexChanged);
+                        this.cb_UserCnfg.SelectedIndexChanged += new System.EventHandler(this.cb_UserCnfg_SelectedIndexChanged);
                         // 
                         // pa_usr3
                         // 
@@ -1749,7 +1749,7 @@ namespace LordaVel
                         }
                 }
 	
-		private void lb_UserCnfg_SelectedIndexChanged(object sender, System.EventArgs e)
+		private void cb_UserCnfg_SelectedIndexChanged(object sender, System.EventArgs e)
 		{
 			GetUserConfig((string)cb_UserCnfg.SelectedItem);
 		}
