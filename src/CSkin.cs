@@ -221,10 +221,6 @@ namespace LordaVel {
         //==
         //====
         private void SetEvents() {
-            // Handlers are detached first, so calling Load again does not attach each handler
-            // twice. Removal works by delegate equality, meaning the same target object and the
-            // same method.
-            ClearEvents();
             // context menu 3
             MainForm.mic3_Paste.Click += MainForm.Ev.ClpBrdPaste;
             MainForm.mic3_Clear.Click += MainForm.Ev.TxtBoxClear;
@@ -624,8 +620,10 @@ namespace LordaVel {
 
                             Load_ContMsgList(fs, r);
 
-                            // The handlers of the codes attached now go before the file's codes
-                            // replace them.
+                            // The handlers attached by an earlier Load are detached, by the codes
+                            // they were attached with, before the file's codes replace them, so
+                            // SetEvents does not attach each handler twice. Removal works by
+                            // delegate equality, meaning the same target object and the same method.
                             if (BtnClick.Count > 0)
                                 ClearEvents();
                             read_BtnClick(r);
