@@ -235,6 +235,17 @@ namespace LordaVel
             UsrCnfg = new EventHandler(pic_UsrCnfg_Click);
             TxtBoxFullScreen = new EventHandler(TxtBoxFullScreen_Click);
         }
+        /// <summary>
+        /// The contact's own settings, created from the default ones if it has none yet, joined
+        /// both ways to its conversation.
+        /// </summary>
+        private CUsrConfigItem OwnUsrConfig(CMsgList MsgList)
+        {
+            CUsrConfigItem UsrCfg = MF.UsrCnfg.NewUsrConfig(MsgList.From.Phone);
+            UsrCfg.MsgList = MsgList;
+            MsgList.UsrConfig = UsrCfg;
+            return UsrCfg;
+        }
         //Mute ON/OFF
         private void pic_Mute_Click(Object sender, EventArgs e)
         {
@@ -264,9 +275,7 @@ namespace LordaVel
                 if (MF.TabCntrl.SelectedIndex < 1) return;
 
                 CChatItem ChatInfo = (CChatItem)MF.TabCntrl.TabPages[MF.TabCntrl.SelectedIndex].Tag;
-                CUsrConfigItem UsrCfg = MF.UsrCnfg.NewUsrConfig(ChatInfo.MsgList.From.Phone);
-                UsrCfg.MsgList = ChatInfo.MsgList;
-                ChatInfo.MsgList.UsrConfig = UsrCfg;
+                CUsrConfigItem UsrCfg = OwnUsrConfig(ChatInfo.MsgList);
                 // The flag is flipped in the user's own config and saved at once, so it persists
                 // apart from the global mute.
                 UsrCfg._Sound_enabled = !UsrCfg._Sound_enabled;
@@ -309,9 +318,7 @@ namespace LordaVel
                 CChatItem ChatInfo = (CChatItem)MF.TabCntrl.TabPages[MF.TabCntrl.SelectedIndex].Tag;
 
                 //Если нет конфига для номера то создаем его (по умолчанию он будет общим)
-                CUsrConfigItem UsrCfg = MF.UsrCnfg.NewUsrConfig(ChatInfo.MsgList.From.Phone);
-                UsrCfg.MsgList = ChatInfo.MsgList;
-                ChatInfo.MsgList.UsrConfig = UsrCfg;
+                OwnUsrConfig(ChatInfo.MsgList);
                 MF.ShowUserConfig(ChatInfo.MsgList.From.Phone);
             }
             catch (Exception ex)
@@ -491,9 +498,7 @@ namespace LordaVel
             {
                 PictureBox pi = (PictureBox)sender;
                 CContactMsgListItem msg_info = (CContactMsgListItem)pi.Tag;
-                CUsrConfigItem UsrCfg = MF.UsrCnfg.NewUsrConfig(msg_info.Phone);
-                UsrCfg.MsgList = msg_info.MsgList;
-                msg_info.MsgList.UsrConfig = UsrCfg;
+                OwnUsrConfig(msg_info.MsgList);
                 MF.ShowUserConfig(msg_info.Phone);
             }
             catch (Exception ex)
